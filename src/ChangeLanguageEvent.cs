@@ -1,0 +1,11 @@
+using Game.Managers;
+
+namespace Game
+{
+	/// <summary>
+	/// Event with no data raised when the language setting changes.
+	/// </summary>
+	public class ChangeLanguageEvent : IEvent
+	{
+    }
+}

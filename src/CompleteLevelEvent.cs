@@ -1,0 +1,11 @@
+using Game.Managers;
+
+namespace Game
+{
+    /// <summary>
+    /// Event with no data marking that a level was completed.
+    /// </summary>
+    public class CompleteLevelEvent : IEvent
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using Game.Managers;
+using Game.Components;
+
+namespace Game
+{
+	/// <summary>
+	/// Carries the entity after it has been picked.
+	/// </summary>
+	public class EntityPickedEvent : IEvent
+	{
+		public Entity entity;
+    }
+}

@@ -1,0 +1,20 @@
+using DG.Tweening;
+using Game.Behaviours;
+using Game.Managers;
+using UnityEngine;
+
+namespace Game.Levels.Level058
+{
+    public class Level058ChestLock : EntityBehaviour
+    {
+        public override void OnEntityUsed()
+        {
+            // Stops any running punch and resets the angle, so repeated hits always shake around
+            // zero degrees.
+            DOTween.Kill(_transform);
+            _transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+            _transform.DOPunchRotation(new Vector3(0f, 0f, 10f), 1f, 5, 1f);
+            AudioManager.Instance.PlaySound("HitMetal");
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Game.Managers;
+
+namespace Game
+{
+    /// <summary>
+    /// Event with no data for skipping the current level.
+    /// </summary>
+    public class SkipLevelEvent : IEvent
+    {
+    }
+}
