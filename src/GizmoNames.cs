@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEditor;
 
 /// <summary>
 /// Has no members, so adding it to an object has no effect.

@@ -1,7 +1,6 @@
 using System;
 using DG.Tweening;
 using Game.Managers;
-using Game.Utils;
 using UnityEngine;
 
 public class Level096Controller : MonoBehaviour

@@ -175,7 +175,7 @@ namespace Game.HOG
                 HOGManager.Instance.Pause();
 
                 // Показать диалог с результатами
-                UIManager.Instance.ShowDialog(UIDialog.Type.HogCompleted, UIHover.HoverType.Button, 1f, null, 0.3f, new UIHogCompletedDialog.Data()
+                UIManager.Instance.ShowDialog(UIDialog.Type.HogCompleted, UIHover.HoverType.Black, 1f, null, 0.3f, new UIHogCompletedDialog.Data()
                 {
                     searchScore = _score,
                     totalScore = _data.score

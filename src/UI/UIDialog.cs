@@ -47,7 +47,7 @@ namespace Game.UI {
                 case AnimationType.Fade: {
                     _canvasGroup = GetComponent<CanvasGroup>();
                     if (_canvasGroup == null) {
-                        Debug.LogError("Please add CanvasGroup on your dialog window");
+                        UnityEngine.Debug.LogError("Please add CanvasGroup on your dialog window");
                     }
                 } break;
                 case AnimationType.Move: {

@@ -3,7 +3,6 @@ using TMPro;
 using DG.Tweening;
 using Game.Managers;
 using Game.Data;
-using Music.Player;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

@@ -46,6 +46,7 @@ namespace Game.Levels.Level067 {
                     } else {
                         AudioManager.Instance.PlaySound("Error");
                         Reset();
+                        return;
                     }
                 }
             } else {

@@ -1,5 +1,4 @@
 using Game.Managers;
-using Game.Utils;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using DG.Tweening;

@@ -1,5 +1,4 @@
 using Game.Managers;
-using Game.Utils;
 using UnityEngine;
 using DG.Tweening;
 
@@ -93,11 +92,12 @@ namespace Game.Levels.Level094
             {
                 if (!_cells[row * COLUMNS + column].sidesUsage[direction])
                 {
+                    var firstVisit = System.Array.IndexOf(_cells[row * COLUMNS + column].sidesUsage, true) < 0;
                     _cells[row * COLUMNS + column].sidesUsage[direction] = true;
 
-                    // A lamp counts when its cell has the contact and the side facing the contact
-                    // is open.
-                    if (_cells[row * COLUMNS + column].contact != null && _cells[row * COLUMNS + column].sides[_cells[row * COLUMNS + column].contactSide])
+                    // A lamp counts on the first visit to its cell, when the cell has the contact
+                    // and the side facing the contact is open.
+                    if (firstVisit && _cells[row * COLUMNS + column].contact != null && _cells[row * COLUMNS + column].sides[_cells[row * COLUMNS + column].contactSide])
                     {
                         lampsCount++;
                     }

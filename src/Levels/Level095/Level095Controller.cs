@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using Game.Managers;
-using Game.Utils;
 using UnityEngine;
 
 namespace Game.Levels.Level095

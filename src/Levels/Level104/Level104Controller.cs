@@ -80,11 +80,11 @@ namespace Game.Levels.Level104
 
             for (var i = 0; i < lampCells.Length; i++)
             {
-                // Each search starts at a lamp cell, with Bottom passed as the excluded side, and
-                // walks back toward energyCell.
+                // Each search starts at a lamp cell, with Top (the lamp's side) passed as the
+                // excluded side, and walks back toward energyCell.
                 var connected = CheckConnections(
                     lampCells[i],
-                    Level104Cell.Direction.Bottom,
+                    Level104Cell.Direction.Top,
                     0);
 
                 // A lamp cell must also be open at the Top, the side where its lamp sits, to count

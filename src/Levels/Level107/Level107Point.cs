@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using DG.Tweening;
 using Game.Behaviours;
-using Game.Interfaces;
 using Game.Managers;
 
 namespace Game.Levels.Level107 {

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Game.Managers;
 using Game.UI.Hog;
 using Game.Data;
-using Game.GameLogic.Hog;
 
 namespace Game.UI.Dialogs
 {

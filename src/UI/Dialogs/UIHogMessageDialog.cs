@@ -24,7 +24,7 @@ namespace Game.UI.Dialogs
             base.Show(callback, time, data);
             // data must not be null here, or GetType throws; any other data type leaves the labels
             // and timer untouched and the countdown inactive.
-            Type type = data.GetType();
+            System.Type type = data.GetType();
 
             if (type == typeof(Data))
             {

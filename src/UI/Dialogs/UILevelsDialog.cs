@@ -44,7 +44,7 @@ namespace Game.UI.Dialogs
             // every level is locked, no scroll happens.
             for (int i = _levelButtons.Count - 1; i >= 0; i--)
             {
-                if (_levelButtons[i].GetState() != UILevelButton.LevelState.Locked)
+                if (_levelButtons[i].GetState() != LevelData.State.Closed)
                 {
                     targetButtonTransform = _levelButtons[i].transform as RectTransform;
                     StartCoroutine(ScrollToButtonRoutine(targetButtonTransform));

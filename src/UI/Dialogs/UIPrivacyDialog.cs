@@ -48,7 +48,7 @@ namespace Game.UI.Dialogs
                 }
                 else
                 {
-                    // The callback is invoked only on this path; Agree does not call it.
+                    // Nothing to show, so the callback runs at once; otherwise Agree runs it.
                     _callbackHandler.Invoke();
                 }
             }
@@ -64,7 +64,7 @@ namespace Game.UI.Dialogs
         {
             PlayerPrefs.SetInt(PREFERENCES_KEY, System.Convert.ToInt32(true));
             PlayerPrefs.Save();
-            UIManager.Instance.HideDialog();
+            UIManager.Instance.HideDialog(_callbackHandler);
         }
     }
 }

@@ -4,7 +4,6 @@ using UnityEngine.EventSystems;
 using Game.Components;
 using Game.Managers;
 using DG.Tweening;
-using Game.Audio;
 
 namespace Game.UI.Inventory
 {
@@ -26,8 +25,8 @@ namespace Game.UI.Inventory
 		/// The same event objects are reused for every select and deselect, so listeners should not
 		/// hold on to them.
 		/// </summary>
-		private SelectCellEvent 	_cellSelectEventData;
-		private DeselectCellEvent 	_cellDeselectEventData;
+		private SelectCellEvent 	_cellSelectEventData = new SelectCellEvent ();
+		private DeselectCellEvent 	_cellDeselectEventData = new DeselectCellEvent ();
 
 		private bool				_locked;
 
@@ -172,7 +171,7 @@ namespace Game.UI.Inventory
 							selectedCell.GetEntity().Use(true);
 							GetEntity().Use(true);
 
-							combineResult.Pickup(silent: true);
+							combineResult.Pickup(true);
 						}
 						else
 						{

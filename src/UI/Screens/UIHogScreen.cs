@@ -1,6 +1,5 @@
 using Game.Managers;
 using UnityEngine;
-using Game.Audio;
 using UnityEngine.UI;
 using TMPro;
 using DG.Tweening;
@@ -106,8 +105,8 @@ namespace Game.UI.Screens
 
 		public void ShowMessage(string message, float timer, System.Action callback)
 		{
-			UIManager.Instance.ShowDialog(UIDialog.Type.Hog_Message, 
-										UIHover.HoverType.Dark,
+			UIManager.Instance.ShowDialog(UIDialog.Type.HogMessage, 
+										UIHover.HoverType.Black,
 										1.0f,
 										null,
 										0.3f,

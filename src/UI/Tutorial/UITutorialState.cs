@@ -3,7 +3,6 @@ using DG.Tweening;
 using Game.Managers;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 
 namespace Game.UI.Tutorial {

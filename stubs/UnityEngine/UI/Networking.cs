@@ -1,0 +1,95 @@
+// Stand-in for Unity's UnityWebRequest (UnityEngine.Networking), written for this project (Unity is not available here).
+// A real HTTP GET runs on a background task; a coroutine that yields the operation waits frames until it is done.
+// hostOverrides (host -> base URL, also read from UNITY_WEBREQUEST_HOST_OVERRIDE="host=http://127.0.0.1:PORT;...")
+// sends requests for a host to another base, e.g. a local test server.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace UnityEngine.Networking
+{
+    public class DownloadHandler
+    {
+        public string text { get; internal set; }
+    }
+
+    public class UnityWebRequestAsyncOperation : AsyncOperation
+    {
+        public UnityWebRequest webRequest { get; internal set; }
+    }
+
+    public class UnityWebRequest
+    {
+        static readonly HttpClient _client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+
+        public static Dictionary<string, string> hostOverrides { get; set; } = ReadOverrides(Environment.GetEnvironmentVariable("UNITY_WEBREQUEST_HOST_OVERRIDE"));
+
+        public string url;
+        Task _task;
+
+        public bool isDone { get { return _task != null && _task.IsCompleted; } }
+        public bool isNetworkError { get; private set; }
+        public bool isHttpError { get; private set; }
+        public long responseCode { get; private set; }
+        public string error { get; private set; }
+        public DownloadHandler downloadHandler { get; } = new DownloadHandler();
+
+        public static UnityWebRequest Get(string uri)
+        {
+            return new UnityWebRequest { url = uri };
+        }
+
+        public UnityWebRequestAsyncOperation SendWebRequest()
+        {
+            string target = Redirect(url);
+            UnityWebRequestAsyncOperation op = new UnityWebRequestAsyncOperation { webRequest = this };
+            _task = Task.Run(async () =>
+            {
+                try
+                {
+                    using (HttpResponseMessage response = await _client.GetAsync(target))
+                    {
+                        responseCode = (long)response.StatusCode;
+                        downloadHandler.text = await response.Content.ReadAsStringAsync();
+                        if (responseCode >= 400)
+                        {
+                            isHttpError = true;
+                            error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
+                        }
+                    }
+                }
+                catch (Exception e)
+                {
+                    isNetworkError = true;
+                    error = e.Message;
+                }
+                Thread.MemoryBarrier();
+                op.isDone = true;
+            });
+            return op;
+        }
+
+        static string Redirect(string url)
+        {
+            Uri uri;
+            string to;
+            if (hostOverrides != null && Uri.TryCreate(url, UriKind.Absolute, out uri) && hostOverrides.TryGetValue(uri.Host, out to))
+                return to.TrimEnd('/') + uri.PathAndQuery;
+            return url;
+        }
+
+        static Dictionary<string, string> ReadOverrides(string setting)
+        {
+            Dictionary<string, string> map = new Dictionary<string, string>();
+            foreach (string entry in (setting ?? "").Split(';'))
+            {
+                int eq = entry.IndexOf('=');
+                if (eq > 0)
+                    map[entry.Substring(0, eq).Trim()] = entry.Substring(eq + 1).Trim();
+            }
+            return map;
+        }
+    }
+}

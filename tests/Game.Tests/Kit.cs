@@ -1,0 +1,123 @@
+using Example;
+using Game.Components;
+using Game.Data;
+using Game.Managers;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Shared test steps: boot the example's scene, build level prefabs, play them with pointer input.
+    /// </summary>
+    public static class Kit
+    {
+        /// <summary>
+        /// A fresh game at the menu: privacy agreed, gates opened.
+        /// </summary>
+        public static void Boot()
+        {
+            Host.Reset();
+            BootScene.Build();
+            Wait(1);
+            Tap(GameObject.Find("Agree"));
+            Wait(1);
+            Tap(UIManager.Instance.GetGates());
+            Wait(1);
+        }
+
+        public static GameObject Prefab(string name) => Host.NewPrefab(name);
+
+        public static GameObject Child(GameObject parent, string name, float x = 0, float y = 0) => BootScene.Child(parent, name, x, y);
+
+        public static T Add<T>(GameObject go) where T : Component => go.AddComponent<T>();
+
+        public static BoxCollider2D Box(GameObject go, float w = 1, float h = 1)
+        {
+            BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+            box.size = new Vector2(w, h);
+            return box;
+        }
+
+        public static void Set(object target, string field, object value) => BootScene.Set(target, field, value);
+
+        /// <summary>
+        /// Boots a fresh game, then makes the level's prefab root (LevelController, exit "Exit") to build on.
+        /// </summary>
+        public static GameObject Level(int id)
+        {
+            Boot();
+            return BootScene.Level(id);
+        }
+
+        /// <summary>
+        /// Loads the level as the Levels dialog does and opens the gates on it.
+        /// </summary>
+        public static void Play(GameObject levelPrefab, int id)
+        {
+            LevelData level = GameManager.Instance.levels[id - 1];
+            Resources.Register(level.path, levelPrefab);
+            EventsManager.Instance.TriggerEvent(new LoadLevelEvent { level = level });
+            Wait(1);
+            Tap(UIManager.Instance.GetGates());
+            Wait(1);
+        }
+
+        public static void Tap(GameObject go)
+        {
+            EventSystem.Click(go);
+            Host.Frame();
+        }
+
+        public static void Tap(Component c) => Tap(c.gameObject);
+
+        public static void Drag(GameObject go, Vector3 worldTo, int steps = 6)
+        {
+            Vector2 from = EventSystem.ScreenPositionOf(go), to = Camera.main.WorldToScreenPoint(worldTo);
+            EventSystem.Press(go, from);
+            Host.Frame();
+            for (int i = 1; i <= steps; i++)
+            {
+                EventSystem.Drag(go, Vector2.Lerp(from, to, (float)i / steps));
+                Host.Frame();
+            }
+            EventSystem.Release(go, to);
+            Host.Frame();
+        }
+
+        public static void Wait(float seconds) => Host.Seconds(seconds);
+
+        /// <summary>
+        /// The exit is open; tapping it leaves the level saved Completed and the next one Opened.
+        /// </summary>
+        public static void AssertCompleted(int id)
+        {
+            Corridor exit = GameManager.Instance.GetCurrentLevelController().corridor;
+            Assert.True(exit.enabled && exit.GetComponent<Collider2D>().enabled);
+            Tap(exit);
+            Assert.Equal((int)LevelData.State.Completed, PlayerPrefs.GetInt(string.Format("Level{0:D3}.State", id)));
+            if (id < GameManager.Instance.maxLevelId)
+            {
+                Assert.NotEqual((int)LevelData.State.Closed, PlayerPrefs.GetInt(string.Format("Level{0:D3}.State", id + 1)));
+            }
+        }
+
+        /// <summary>
+        /// The object of that name in the running level (null when there is none).
+        /// </summary>
+        public static T Live<T>(string name) where T : Component
+        {
+            foreach (Transform t in GameManager.Instance.GetCurrentLevelController().GetComponentsInChildren<Transform>(true))
+            {
+                if (t.name == name)
+                {
+                    return t.GetComponent<T>();
+                }
+            }
+            return null;
+        }
+    }
+}

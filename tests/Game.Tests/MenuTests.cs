@@ -1,0 +1,128 @@
+using Example;
+using Game.Components;
+using Game.Levels.Level001;
+using Game.Managers;
+using Game.UI;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class MenuTests
+    {
+        static UIDialog.Type? TopDialog()
+        {
+            var open = UIManager.Instance.GetOpenDialogs();
+            return open.Count > 0 ? open[open.Count - 1].type : (UIDialog.Type?)null;
+        }
+
+        static UIScreen.Type CurrentScreen() => UIManager.Instance.GetCurrentScreen().GetScreenType();
+
+        [Fact]
+        public void BootShowsTheMenuBehindGatesThatOpenOnceThePlayerAgrees()
+        {
+            Host.Reset();
+            BootScene.Build();
+            Kit.Wait(1);
+            var menu = (UIMenuScreen)UIManager.Instance.GetCurrentScreen();
+            Assert.Equal("Level 001", menu.continueHintLabel.text);
+            Assert.Equal("Completed: 0/110", menu.levelsProgressLabel.text);
+            Assert.Equal("Stars: 0/20", menu.hogProgressLabel.text);
+            Assert.Equal(UIDialog.Type.PrivacyPolicy, TopDialog());
+            var gates = UIManager.Instance.GetGates();
+            Kit.Tap(gates);
+            Kit.Wait(1);
+            Assert.True(gates.gateTop.gameObject.activeSelf);
+
+            Kit.Tap(GameObject.Find("Agree"));
+            Kit.Wait(1);
+            Assert.Null(TopDialog());
+            Assert.Equal(1, PlayerPrefs.GetInt("PrivacyPolicy.UserAgree"));
+            Kit.Tap(gates);
+            Kit.Wait(1);
+            Assert.False(gates.gateTop.gameObject.activeSelf);
+            Assert.Equal(UIScreen.Type.Menu, CurrentScreen());
+        }
+
+        [Fact]
+        public void ContinueLoadsTheLevelToPlayOrTellsAllAreDone()
+        {
+            Kit.Boot();
+            Kit.Tap(GameObject.Find("Continue"));
+            Kit.Wait(1);
+            Assert.Equal(UIScreen.Type.Game, CurrentScreen());
+            Assert.Equal("Level 001", GameObject.Find("LevelId").GetComponent<TextMeshProUGUI>().text);
+            Assert.NotNull(Kit.Live<Level001Ring>("Ring"));
+
+            Kit.Boot();
+            GameManager.Instance.levels.ForEach(l => l.Complete());
+            Kit.Tap(GameObject.Find("Continue"));
+            Kit.Wait(1);
+            Assert.Equal(UIDialog.Type.LastLevel, TopDialog());
+            Assert.Equal(UIScreen.Type.Menu, CurrentScreen());
+        }
+
+        [Fact]
+        public void LevelsDialogListsEveryLevelAndLoadsAnOpenedOne()
+        {
+            Kit.Boot();
+            GameManager.Instance.levels[0].Complete();
+            GameManager.Instance.levels[1].Open();
+            Kit.Tap(GameObject.Find("Levels"));
+            Kit.Wait(1);
+            var buttons = Object.FindObjectsOfType<UILevelButton>();
+            Assert.Equal(110, buttons.Length);
+            Assert.Equal("003", buttons[2].label.text);
+            Assert.True(buttons[0].completedCheckmark.activeSelf);
+            Assert.False(buttons[1].completedCheckmark.activeSelf);
+            Assert.Equal(buttons[1].openedColor, buttons[1].label.color);
+            Assert.Equal(buttons[2].closedColor, buttons[2].label.color);
+
+            Kit.Tap(buttons[2]);
+            Kit.Wait(1);
+            Assert.Equal(UIDialog.Type.Levels, TopDialog());
+            Kit.Tap(buttons[0]);
+            Kit.Wait(1);
+            Assert.Null(TopDialog());
+            Assert.Equal(1, GameManager.Instance.GetCurrentLevelController().GetLevelData().id);
+            Assert.Equal(UIScreen.Type.Game, CurrentScreen());
+        }
+
+        [Fact]
+        public void TheExitOfASolvedLevelAsksForARatingWhenDueThenGoesOn()
+        {
+            Kit.Boot();
+            Resources.Register("Levels/Level002", BootScene.Level(2));
+            GameManager.Instance.GetPreferencesData().rateLevel = 1;
+            Kit.Play(Resources.Load<GameObject>("Levels/Level001"), 1);
+            var exit = Kit.Live<Corridor>("Exit");
+            Kit.Tap(exit);
+            Assert.False(exit.enabled);
+
+            Kit.Tap(Kit.Live<Level001Ring>("Ring"));
+            Kit.Wait(1);
+            Kit.AssertCompleted(1);
+            Assert.Equal(UIDialog.Type.Rate, TopDialog());
+            Kit.Tap(GameObject.Find("Later"));
+            Kit.Wait(1);
+            Assert.Equal(21, PlayerPrefs.GetInt("Game.RateLevel"));
+            Kit.Tap(exit);
+            Kit.Wait(1);
+            Assert.Equal(2, GameManager.Instance.GetCurrentLevelController().GetLevelData().id);
+        }
+
+        [Fact]
+        public void MoreAndRateOpenTheStorePages()
+        {
+            Kit.Boot();
+            Kit.Tap(GameObject.Find("More"));
+            Kit.Tap(GameObject.Find("Rate"));
+            Assert.Equal(new[]
+            {
+                "https://play.google.com/store/apps/details?id=com.example.app.house",
+                "https://play.google.com/store/apps/details?id=com.example.app"
+            }, Application.openedUrls);
+        }
+    }
+}
