@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityWebRequest (UnityEngine.Networking), written for this project (Unity is not available here).
-// A real HTTP GET runs on a background task; a coroutine that yields the operation waits frames until it is done.
+// A real HTTP GET; SendWebRequest waits for the answer, so a coroutine that yields the operation resumes on the
+// next frame whatever the network's speed (the loop never sleeps, so runs stay the same every time).
 // hostOverrides (host -> base URL, also read from UNITY_WEBREQUEST_HOST_OVERRIDE="host=http://127.0.0.1:PORT;...")
 // sends requests for a host to another base, e.g. a local test server.
 using System;
@@ -68,6 +69,7 @@ namespace UnityEngine.Networking
                 Thread.MemoryBarrier();
                 op.isDone = true;
             });
+            _task.Wait();
             return op;
         }
 
