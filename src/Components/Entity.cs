@@ -21,7 +21,7 @@ namespace Game.Components
 		/// A single event object is reused for every pickup, so listeners must copy its fields
 		/// rather than keep the reference.
 		/// </summary>
-		private PickupEntityEvent _pickupEntityEventData;
+		private PickupEntityEvent _pickupEntityEventData = new PickupEntityEvent ();
 
 		public override void Start()
 		{

@@ -356,7 +356,7 @@ namespace UnityEngine
                 case AsyncOperation op:
                     co.op = op;
                     co.kind = Coroutine.Wait.Async;
-                    return !op.isDone;
+                    return true; // as in Unity, resumes on a later frame even when already done
                 case IEnumerator inner:
                     co.stack.Push(inner);
                     return false;
