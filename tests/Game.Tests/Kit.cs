@@ -16,6 +16,15 @@ namespace Game.Tests
     public static class Kit
     {
         /// <summary>
+        /// No test reaches outside this machine: every boot's privacy check meets a closed local port.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void KeepRequestsLocal()
+        {
+            UnityEngine.Networking.UnityWebRequest.hostOverrides["privacy.example"] = "http://127.0.0.1:1/";
+        }
+
+        /// <summary>
         /// A fresh game at the menu: privacy agreed, gates opened.
         /// </summary>
         public static void Boot()
