@@ -27,7 +27,7 @@ namespace Game.Tests
                 preset.controller = ctrl;
                 preset.activationRequired = true;
                 ctrl.presets.Add(preset);
-                ctrl.lamps.Add(Kit.Add<SpriteRenderer>(Kit.Child(root, "Lamp" + p)));
+                ctrl.lamps.Add(Sr(root, "Lamp" + p));
                 preset.gameObject.SetActive(p == 0);
             }
             Kit.Play(root, 102);
