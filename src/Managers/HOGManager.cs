@@ -123,7 +123,6 @@ namespace Game.Managers
             UIManager.Instance.GetObjectsListController().UnlinkAll();
             Destroy(_controller.gameObject);
             _controller = null;
-            _locked = false;
         }
 
         private void OnLeaveLocation(LeaveHOGLocationEvent e)

@@ -27,26 +27,14 @@ namespace DG.Tweening
         }
 
         // Kills the tweens made on target without OnComplete (complete = true completes them first).
-        public static int Kill(object target, bool complete = false)
+        public static void Kill(object target, bool complete = false)
         {
-            int count = 0;
-            foreach (Tween t in Of(target))
-            {
-                t.Kill(complete);
-                count++;
-            }
-            return count;
+            Of(target).ForEach(t => t.Kill(complete));
         }
 
-        public static int Complete(object target)
+        public static void Complete(object target)
         {
-            int count = 0;
-            foreach (Tween t in Of(target))
-            {
-                t.Complete();
-                count++;
-            }
-            return count;
+            Of(target).ForEach(t => t.Complete());
         }
 
         // True while a tween made on target lives, delayed and paused ones included.
@@ -67,7 +55,7 @@ namespace DG.Tweening
 
         private static List<Tween> Of(object target)
         {
-            return _tweens.FindAll(t => t.alive && t.target != null && t.target == target);
+            return _tweens.FindAll(t => t.target != null && t.target == target);
         }
 
         private static void Update()

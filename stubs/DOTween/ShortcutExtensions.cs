@@ -57,13 +57,12 @@ namespace DG.Tweening
         {
             return To(t, duration, () =>
             {
-                Vector3 p = t.localPosition;
-                float s = axis == 0 ? p.x : axis == 1 ? p.y : p.z;
+                float s = t.localPosition[axis];
                 return e =>
                 {
-                    p = t.localPosition;
-                    float v = L(s, endValue, e);
-                    t.localPosition = new Vector3(axis == 0 ? v : p.x, axis == 1 ? v : p.y, axis == 2 ? v : p.z);
+                    Vector3 v = t.localPosition;
+                    v[axis] = L(s, endValue, e);
+                    t.localPosition = v;
                 };
             });
         }
@@ -248,32 +247,29 @@ namespace DG.Tweening
             });
         }
 
-        public static Tweener DOFade(this SpriteRenderer r, float endValue, float duration)
+        // The alpha of a color property; the other channels keep whatever they hold at each step.
+        private static Tweener Fade(object target, Func<Color> get, Action<Color> set, float endValue, float duration)
         {
-            return To(r, duration, () =>
+            return To(target, duration, () =>
             {
-                float s = r.color.a;
+                float s = get().a;
                 return e =>
                 {
-                    Color c = r.color;
+                    Color c = get();
                     c.a = L(s, endValue, e);
-                    r.color = c;
+                    set(c);
                 };
             });
         }
 
+        public static Tweener DOFade(this SpriteRenderer r, float endValue, float duration)
+        {
+            return Fade(r, () => r.color, c => r.color = c, endValue, duration);
+        }
+
         public static Tweener DOFade(this Graphic g, float endValue, float duration)
         {
-            return To(g, duration, () =>
-            {
-                float s = g.color.a;
-                return e =>
-                {
-                    Color c = g.color;
-                    c.a = L(s, endValue, e);
-                    g.color = c;
-                };
-            });
+            return Fade(g, () => g.color, c => g.color = c, endValue, duration);
         }
 
         public static Tweener DOFade(this CanvasGroup g, float endValue, float duration)
@@ -294,14 +290,14 @@ namespace DG.Tweening
             });
         }
 
-        public static int DOKill(this Component c, bool complete = false)
+        public static void DOKill(this Component c)
         {
-            return DOTween.Kill(c, complete);
+            DOTween.Kill(c);
         }
 
-        public static int DOComplete(this Component c)
+        public static void DOComplete(this Component c)
         {
-            return DOTween.Complete(c);
+            DOTween.Complete(c);
         }
     }
 }

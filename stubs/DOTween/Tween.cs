@@ -7,7 +7,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, OutQuint, InExpo, OutExpo, InOutExpo, InElastic, OutElastic, InBack, OutBack, InOutBack, OutBounce }
+    public enum Ease { Linear, InQuad, OutQuad, InOutQuad, OutQuint, InExpo, OutExpo, InOutExpo, InElastic, OutElastic, InBack, OutBack, InOutBack, OutBounce }
 
     public enum RotateMode { Fast, FastBeyond360 }
 
@@ -208,9 +208,7 @@ namespace DG.Tweening
                 started = true;
                 Startup();
             }
-            waited = delay;
             Render(duration, true);
-            done = loops;
             elapsed = Full;
             complete = true;
             playing = false;
@@ -222,7 +220,7 @@ namespace DG.Tweening
         }
 
         // Stops the tween for good without OnComplete (unless complete is true).
-        public void Kill(bool complete = false)
+        internal void Kill(bool complete = false)
         {
             if (!alive || parent != null)
             {
@@ -250,7 +248,7 @@ namespace DG.Tweening
             }
         }
 
-        // Back to the start values, paused.
+        // Back to the start values and before the delay, paused (only includeDelay = true is called).
         public void Rewind(bool includeDelay = true)
         {
             if (!alive)
@@ -259,10 +257,7 @@ namespace DG.Tweening
             }
             ResetState();
             playing = false;
-            if (includeDelay)
-            {
-                waited = 0f;
-            }
+            waited = 0f;
         }
 
         public bool IsPlaying()
@@ -270,9 +265,10 @@ namespace DG.Tweening
             return alive && playing && !complete;
         }
 
+        // Time played since the delay, loops included (only includeLoops = true is called).
         public float Elapsed(bool includeLoops = true)
         {
-            return includeLoops ? elapsed : complete ? duration : elapsed - duration * done;
+            return elapsed;
         }
 
         public CustomYieldInstruction WaitForCompletion()

@@ -2,7 +2,6 @@ using System.Linq;
 using Ads;
 using Example;
 using Game.Components;
-using Game.Data;
 using Game.Levels.Level001;
 using Game.Managers;
 using Game.UI;
@@ -15,12 +14,6 @@ namespace Game.Tests
 {
     public class DialogTests
     {
-        static UIDialog.Type? Top
-        {
-            get { var o = UIManager.Instance.GetOpenDialogs(); return o.Count > 0 ? o[o.Count - 1].type : (UIDialog.Type?)null; }
-        }
-
-        static UIScreen.Type Screen => UIManager.Instance.GetCurrentScreen().GetScreenType();
         static int LevelId => GameManager.Instance.GetCurrentLevelController().GetLevelData().id;
         static bool Hover => UIManager.Instance.GetHover().IsVisible();
 
@@ -30,13 +23,6 @@ namespace Game.Tests
         static void Press<T>(string name) where T : UIDialog
         {
             Kit.Tap(Object.FindObjectOfType<T>().GetComponentsInChildren<Transform>().First(t => t.name == name));
-        }
-
-        static void OpenGates()
-        {
-            Kit.Wait(1);
-            Kit.Tap(UIManager.Instance.GetGates());
-            Kit.Wait(1);
         }
 
         [Fact]
@@ -54,7 +40,7 @@ namespace Game.Tests
             Press<UIPauseDialog>("Continue");
             Kit.Wait(1);
             Assert.False(pause.gameObject.activeSelf || Hover);
-            Assert.Equal(UIScreen.Type.Game, Screen);
+            Assert.Equal(UIScreen.Type.Game, Kit.CurrentScreen());
 
             Kit.Tap(Kit.Live<Level001Ring>("Ring"));
             Kit.Wait(1);
@@ -62,8 +48,8 @@ namespace Game.Tests
             Kit.Tap(GameObject.Find("Pause"));
             Assert.True(pause.videoAdsIcon.activeSelf);
             Press<UIPauseDialog>("Menu");
-            OpenGates();
-            Assert.Equal(UIScreen.Type.Menu, Screen);
+            Kit.OpenGates();
+            Assert.Equal(UIScreen.Type.Menu, Kit.CurrentScreen());
             Assert.Null(GameManager.Instance.GetCurrentLevelController());
             var menu = (UIMenuScreen)UIManager.Instance.GetCurrentScreen();
             Assert.Equal("Level 002", menu.continueHintLabel.text);
@@ -79,8 +65,8 @@ namespace Game.Tests
             Play1();
             Kit.Tap(GameObject.Find("Pause"));
             Press<UIPauseDialog>("Skip");
-            OpenGates();
-            Assert.Null(Top);
+            Kit.OpenGates();
+            Assert.Null(Kit.TopDialog());
             Assert.Equal(2, LevelId);
             Assert.Equal(1, PlayerPrefs.GetInt("Level002.State"));
             Assert.NotEqual(2, PlayerPrefs.GetInt("Level001.State"));
@@ -88,15 +74,15 @@ namespace Game.Tests
             AdNetwork.SetRewardedVideoLoaded(true);
             Kit.Tap(GameObject.Find("Pause"));
             Press<UIPauseDialog>("Skip");
-            Assert.Equal(UIDialog.Type.Rewarded, Top);
+            Assert.Equal(UIDialog.Type.Rewarded, Kit.TopDialog());
             Press<UIRewardedDialog>("Cancel");
             Kit.Wait(1);
-            Assert.Equal(UIDialog.Type.Pause, Top);
+            Assert.Equal(UIDialog.Type.Pause, Kit.TopDialog());
             Assert.Equal(2, LevelId);
             Press<UIPauseDialog>("Skip");
             Press<UIRewardedDialog>("Watch");
-            OpenGates();
-            Assert.Null(Top);
+            Kit.OpenGates();
+            Assert.Null(Kit.TopDialog());
             Assert.Equal(3, LevelId);
         }
 
@@ -109,8 +95,8 @@ namespace Game.Tests
             Kit.Tap(ring);
             Kit.Tap(GameObject.Find("Pause"));
             Press<UIPauseDialog>("Restart");
-            OpenGates();
-            Assert.Null(Top);
+            Kit.OpenGates();
+            Assert.Null(Kit.TopDialog());
             Assert.Equal(1, LevelId);
             Assert.True(ring == null);
             Assert.True(Kit.Live<Level001Ring>("Ring").GetComponent<Collider2D>().enabled);
@@ -130,12 +116,12 @@ namespace Game.Tests
             Kit.Tap(exit);
             Press<UIRateDialog>("Rate");
             Kit.Wait(1);
-            Assert.Null(Top);
+            Assert.Null(Kit.TopDialog());
             Assert.Equal(1, PlayerPrefs.GetInt("Game.Rated"));
             Assert.Equal(new[] { "market://details?id=com.example.doors_challenge2" }, Application.openedUrls);
             Kit.Tap(exit);
-            OpenGates();
-            Assert.Null(Top);
+            Kit.OpenGates();
+            Assert.Null(Kit.TopDialog());
             Assert.Equal(2, LevelId);
         }
 
@@ -146,7 +132,7 @@ namespace Game.Tests
             Kit.Tap(GameObject.Find("Quit"));
             Press<UIQuitDialog>("Continue");
             Kit.Wait(1);
-            Assert.Null(Top);
+            Assert.Null(Kit.TopDialog());
             Assert.False(Host.quitRequested);
             Kit.Tap(GameObject.Find("Quit"));
             Press<UIQuitDialog>("Quit");
@@ -160,11 +146,11 @@ namespace Game.Tests
             Kit.Tap(GameObject.Find("Help"));
             Kit.Tap(GameObject.Find("Help"));
             Kit.Wait(1);
-            Assert.Equal(UIDialog.Type.Help, Top);
+            Assert.Equal(UIDialog.Type.Help, Kit.TopDialog());
             Press<UIHelpDialog>("Continue");
             Assert.Null(Object.FindObjectOfType<UIHelpDialog>());
             Kit.Wait(1);
-            Assert.Null(Top);
+            Assert.Null(Kit.TopDialog());
             Assert.False(Hover);
         }
 

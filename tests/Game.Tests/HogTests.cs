@@ -26,10 +26,7 @@ namespace Game.Tests
             string[] keys = Keys.Split(' ');
             c.objects = keys.Select((k, i) =>
             {
-                var o = Kit.Child(root, k, i % 3 - 1, i / 3 * 2 - 3);
-                Kit.Box(o);
-                Kit.Add<SpriteRenderer>(o);
-                var h = Kit.Add<HOGObject>(o);
+                var h = LevelKit.Drawn<HOGObject>(root, k, i % 3 - 1, i / 3 * 2 - 3);
                 h.translationKey = k;
                 return h;
             }).ToArray();
@@ -60,7 +57,6 @@ namespace Game.Tests
         static UIHogScreen Screen => (UIHogScreen)UIManager.Instance.GetCurrentScreen();
         static UIObjectsList.ObjectLink[] Listed => UIManager.Instance.GetObjectsListController().links.Where(l => l.active).ToArray();
         static string[] Names => Listed.Select(l => l.label.text).ToArray();
-        static UIDialog.Type? Top => UIManager.Instance.GetOpenDialogs().LastOrDefault()?.type;
         static string[] Floating => UIManager.Instance.GetNotificationsController().GetComponentsInChildren<TextMeshProUGUI>().Select(l => l.text).ToArray();
 
         [Fact]
@@ -75,12 +71,12 @@ namespace Game.Tests
             Assert.False(b[2].pointsLabel.gameObject.activeSelf);
             Assert.NotEqual(Color.white, b[2].backgroundImageView.color);
             Kit.Tap(b[2]);
-            Assert.Equal(UIDialog.Type.HogLocations, Top);
+            Assert.Equal(UIDialog.Type.HogLocations, Kit.TopDialog());
             Kit.Tap(b[1]);
-            Assert.Equal(UIDialog.Type.HogMessage, Top);
+            Assert.Equal(UIDialog.Type.HogMessage, Kit.TopDialog());
             Assert.Equal("Get ready!", Object.FindObjectOfType<UIHogMessageDialog>().foregroundMessageLabel.text);
             Kit.Wait(3.5f);
-            Assert.Null(Top);
+            Assert.Null(Kit.TopDialog());
             Assert.Equal(UIScreen.Type.Hog, Screen.GetScreenType());
             Assert.Equal(HOGLocationData.LocationType.England, Object.FindObjectOfType<HOGController>().GetData().type);
             Assert.Equal("01:59", Screen.levelTimerLabel.text);
@@ -127,7 +123,7 @@ namespace Game.Tests
             {
                 Kit.Tap(bg);
             }
-            Assert.Equal(UIDialog.Type.HogMessage, Top);
+            Assert.Equal(UIDialog.Type.HogMessage, Kit.TopDialog());
             var rest = Object.FindObjectOfType<UIHogMessageDialog>();
             Assert.Equal("Paused!", rest.foregroundMessageLabel.text);
             Assert.Equal("3", rest.foregroundTimerLabel.text);
@@ -135,7 +131,7 @@ namespace Game.Tests
             Kit.Wait(2);
             Assert.Equal(time, Screen.levelTimerLabel.text);
             Kit.Wait(1.5f);
-            Assert.Null(Top);
+            Assert.Null(Kit.TopDialog());
             Kit.Wait(2);
             Assert.NotEqual(time, Screen.levelTimerLabel.text);
         }
@@ -168,17 +164,17 @@ namespace Game.Tests
             Kit.Tap(Listed[0].searchableObject);
             Kit.Wait(121);
             Assert.Equal("00:00", Screen.levelTimerLabel.text);
-            Assert.Equal(UIDialog.Type.HogFailed, Top);
+            Assert.Equal(UIDialog.Type.HogFailed, Kit.TopDialog());
             Object.FindObjectOfType<UIHogFailed>().Replay();
             Kit.Wait(3.5f);
-            Assert.Null(Top);
+            Assert.Null(Kit.TopDialog());
             Assert.Equal("01:59", Screen.levelTimerLabel.text);
             Assert.Equal(4, Names.Length);
             Assert.Equal(12, Object.FindObjectsOfType<HOGObject>().Length);
             Kit.Wait(121);
             Object.FindObjectOfType<UIHogFailed>().Continue();
             Kit.Wait(1);
-            Assert.Equal(UIScreen.Type.Menu, UIManager.Instance.GetCurrentScreen().GetScreenType());
+            Assert.Equal(UIScreen.Type.Menu, Kit.CurrentScreen());
             Assert.Null(Object.FindObjectOfType<HOGController>());
             Assert.Empty(Listed);
         }
@@ -197,12 +193,12 @@ namespace Game.Tests
                     Host.Frame();
                 }
             }
-            Assert.Equal(UIDialog.Type.HogCompleted, Top);
+            Assert.Equal(UIDialog.Type.HogCompleted, Kit.TopDialog());
             var d = Object.FindObjectOfType<UIHogCompletedDialog>();
             Assert.Equal(0.12f, d.starsImage.fillAmount, 2);
             Assert.Equal("0", d.scoreLabel.text);
             Kit.Tap(d.buttonBackgroundImage);
-            Assert.Equal(UIDialog.Type.HogCompleted, Top);
+            Assert.Equal(UIDialog.Type.HogCompleted, Kit.TopDialog());
             Kit.Wait(2);
             Assert.Equal("2000", d.scoreLabel.text);
             Assert.Equal(0.408f, d.starsImage.fillAmount, 3);
@@ -221,7 +217,7 @@ namespace Game.Tests
             Enter();
             Kit.Tap(GameObject.Find("Pause"));
             var pause = Object.FindObjectOfType<UIPauseDialog>();
-            Assert.Equal(UIDialog.Type.Pause, Top);
+            Assert.Equal(UIDialog.Type.Pause, Kit.TopDialog());
             Assert.True(HOGManager.Instance.Locked());
             Assert.False(pause.restartButton.activeSelf || pause.skipButton.activeSelf);
             var time = Screen.levelTimerLabel.text;
@@ -233,7 +229,7 @@ namespace Game.Tests
             Kit.Tap(GameObject.Find("Pause"));
             pause.Menu();
             Kit.Wait(1);
-            Assert.Equal(UIScreen.Type.Menu, UIManager.Instance.GetCurrentScreen().GetScreenType());
+            Assert.Equal(UIScreen.Type.Menu, Kit.CurrentScreen());
             Assert.Null(Object.FindObjectOfType<HOGController>());
         }
     }

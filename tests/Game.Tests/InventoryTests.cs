@@ -1,29 +1,15 @@
 using System;
-using System.Collections.Generic;
 using Game.Components;
 using Game.Levels.Level041;
 using Game.Managers;
-using Game.UI.Inventory;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
     public class InventoryTests
     {
-        static UICell Cell(int i) => UIManager.Instance.GetInventoryController().cells[i];
-
-        static Entity Item(GameObject root, string name, float x) => LevelKit001.Entity(root, name, x, -2);
-
-        static void Pick(params string[] names)
-        {
-            foreach (var n in names)
-            {
-                Kit.Tap(Kit.Live<Entity>(n));
-            }
-            Kit.Wait(2);
-        }
-
         // How often T has been raised since the call.
         static Func<int> Count<T>() where T : IEvent
         {
@@ -38,7 +24,7 @@ namespace Game.Tests
             var root = Kit.Level(1);
             for (int i = 6; i >= 0; i--)
             {
-                Item(root, "Item" + i, i - 3).inventoryIconDrawable = Sprite.Create("Wide", 260, 100);
+                Item(root, "Item" + i, i - 3).inventoryIconDrawable = UnityEngine.Sprite.Create("Wide", 260, 100);
             }
             Kit.Play(root, 1);
             var picked = Count<EntityPickedEvent>();
@@ -53,8 +39,8 @@ namespace Game.Tests
             Kit.Wait(2);
             Assert.Equal(1, picked());
             Assert.Equal(new Vector2(130, 50), icon.rectTransform.sizeDelta);
-            LevelKit001.Near(Vector3.zero, icon.transform.localPosition);
-            Assert.Equal(1, LevelKit001.Played("Pickup"));
+            Near(Vector3.zero, icon.transform.localPosition);
+            Assert.Equal(1, Played("Pickup"));
 
             Pick("Item1", "Item2", "Item3", "Item4", "Item5", "Item6");
             Assert.Same(Kit.Live<Entity>("Item5"), Cell(5).GetEntity());
@@ -69,7 +55,7 @@ namespace Game.Tests
             Kit.Play(root, 1);
             var selected = Count<SelectCellEvent>();
             var deselected = Count<DeselectCellEvent>();
-            Kit.Tap(Kit.Live<Entity>("Key"));
+            Tap("Key");
             Kit.Tap(Cell(0));
             Kit.Wait(2);
             Kit.Tap(Cell(1));
@@ -110,7 +96,7 @@ namespace Game.Tests
             Assert.True(Cell(1).Empty());
             Assert.False(Cell(1).entityIconComponent.enabled);
             Assert.Equal(1, picked());
-            Assert.Equal(1, LevelKit001.Played("Combine"));
+            Assert.Equal(1, Played("Combine"));
             Assert.Null(UIManager.Instance.GetInventoryController().SelectedCell());
         }
 
@@ -120,11 +106,10 @@ namespace Game.Tests
             var root = Kit.Level(1);
             var key = Item(root, "Key", -1);
             Item(root, "Stone", 1);
-            var skull = Kit.Add<Level041Skull>(Kit.Child(root, "Skull", 0, 2));
-            Kit.Box(skull.gameObject);
+            var skull = Obj<Level041Skull>(root, "Skull", 0, 2);
             skull.chain = Kit.Child(root, "Chain");
             skull.chain.SetActive(false);
-            skull.entities = new List<Entity> { key };
+            skull.entities = Items(key);
             skull.removeEntityOnUse = true;
             skull.onUseSound = "Unlock";
             Kit.Play(root, 1);
@@ -141,7 +126,7 @@ namespace Game.Tests
             Assert.True(skull.chain.activeSelf);
             Assert.True(Cell(0).Empty());
             Assert.False(Cell(0).entityIconComponent.enabled);
-            Assert.Equal(1, LevelKit001.Played("Unlock"));
+            Assert.Equal(1, Played("Unlock"));
         }
 
         [Fact]
@@ -149,7 +134,7 @@ namespace Game.Tests
         {
             var root = Kit.Level(1);
             var loader = Kit.Add<KeyboardLoader>(Kit.Child(root, "Loader"));
-            loader.prefab = LevelKit001.Keypad(Kit.Prefab("Pad"), null).gameObject;
+            loader.prefab = Keypad(Kit.Prefab("Pad"), null).gameObject;
             loader.validPassword = "123";
             Kit.Play(root, 1);
             var ok = Count<KeyboardSuccessEvent>();
@@ -157,7 +142,7 @@ namespace Game.Tests
             var hidden = Count<KeyboardHideEvent>();
             var pad = Kit.Live<KeyboardController>("Keypad(Clone)");
             pad.Show();
-            LevelKit001.Type("x");
+            Type("x");
             Kit.Wait(1);
             Assert.Equal(15, pad.transform.localPosition.y, 3);
             Assert.Equal(1, hidden());
@@ -165,16 +150,16 @@ namespace Game.Tests
             Kit.Wait(1);
             Assert.Equal(0, pad.transform.localPosition.y, 3);
 
-            LevelKit001.Type("19c24");
+            Type("19c24");
             Assert.Equal(1, error());
-            LevelKit001.Type("3");
+            Type("3");
             Assert.Equal("124", pad.textMesh.text);
             Kit.Wait(0.7f);
             Assert.Equal("ERROR", pad.textMesh.text);
             Kit.Wait(3);
             Assert.Equal("", pad.textMesh.text);
 
-            LevelKit001.Type("123");
+            Type("123");
             Kit.Wait(2);
             Assert.Equal(1, ok());
             Assert.Equal(2, hidden());

@@ -11,14 +11,6 @@ namespace Game.Tests
 {
     public class MenuTests
     {
-        static UIDialog.Type? TopDialog()
-        {
-            var open = UIManager.Instance.GetOpenDialogs();
-            return open.Count > 0 ? open[open.Count - 1].type : (UIDialog.Type?)null;
-        }
-
-        static UIScreen.Type CurrentScreen() => UIManager.Instance.GetCurrentScreen().GetScreenType();
-
         [Fact]
         public void BootShowsTheMenuBehindGatesThatOpenOnceThePlayerAgrees()
         {
@@ -29,7 +21,7 @@ namespace Game.Tests
             Assert.Equal("Level 001", menu.continueHintLabel.text);
             Assert.Equal("Completed: 0/110", menu.levelsProgressLabel.text);
             Assert.Equal("Stars: 0/20", menu.hogProgressLabel.text);
-            Assert.Equal(UIDialog.Type.PrivacyPolicy, TopDialog());
+            Assert.Equal(UIDialog.Type.PrivacyPolicy, Kit.TopDialog());
             var gates = UIManager.Instance.GetGates();
             Kit.Tap(gates);
             Kit.Wait(1);
@@ -37,12 +29,12 @@ namespace Game.Tests
 
             Kit.Tap(GameObject.Find("Agree"));
             Kit.Wait(1);
-            Assert.Null(TopDialog());
+            Assert.Null(Kit.TopDialog());
             Assert.Equal(1, PlayerPrefs.GetInt("PrivacyPolicy.UserAgree"));
             Kit.Tap(gates);
             Kit.Wait(1);
             Assert.False(gates.gateTop.gameObject.activeSelf);
-            Assert.Equal(UIScreen.Type.Menu, CurrentScreen());
+            Assert.Equal(UIScreen.Type.Menu, Kit.CurrentScreen());
         }
 
         [Fact]
@@ -51,7 +43,7 @@ namespace Game.Tests
             Kit.Boot();
             Kit.Tap(GameObject.Find("Continue"));
             Kit.Wait(1);
-            Assert.Equal(UIScreen.Type.Game, CurrentScreen());
+            Assert.Equal(UIScreen.Type.Game, Kit.CurrentScreen());
             Assert.Equal("Level 001", GameObject.Find("LevelId").GetComponent<TextMeshProUGUI>().text);
             Assert.NotNull(Kit.Live<Level001Ring>("Ring"));
 
@@ -59,8 +51,8 @@ namespace Game.Tests
             GameManager.Instance.levels.ForEach(l => l.Complete());
             Kit.Tap(GameObject.Find("Continue"));
             Kit.Wait(1);
-            Assert.Equal(UIDialog.Type.LastLevel, TopDialog());
-            Assert.Equal(UIScreen.Type.Menu, CurrentScreen());
+            Assert.Equal(UIDialog.Type.LastLevel, Kit.TopDialog());
+            Assert.Equal(UIScreen.Type.Menu, Kit.CurrentScreen());
         }
 
         [Fact]
@@ -81,12 +73,12 @@ namespace Game.Tests
 
             Kit.Tap(buttons[2]);
             Kit.Wait(1);
-            Assert.Equal(UIDialog.Type.Levels, TopDialog());
+            Assert.Equal(UIDialog.Type.Levels, Kit.TopDialog());
             Kit.Tap(buttons[0]);
             Kit.Wait(1);
-            Assert.Null(TopDialog());
+            Assert.Null(Kit.TopDialog());
             Assert.Equal(1, GameManager.Instance.GetCurrentLevelController().GetLevelData().id);
-            Assert.Equal(UIScreen.Type.Game, CurrentScreen());
+            Assert.Equal(UIScreen.Type.Game, Kit.CurrentScreen());
         }
 
         [Fact]
@@ -103,7 +95,7 @@ namespace Game.Tests
             Kit.Tap(Kit.Live<Level001Ring>("Ring"));
             Kit.Wait(1);
             Kit.AssertCompleted(1);
-            Assert.Equal(UIDialog.Type.Rate, TopDialog());
+            Assert.Equal(UIDialog.Type.Rate, Kit.TopDialog());
             Kit.Tap(GameObject.Find("Later"));
             Kit.Wait(1);
             Assert.Equal(21, PlayerPrefs.GetInt("Game.RateLevel"));

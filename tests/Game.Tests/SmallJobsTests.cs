@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using DG.Tweening;
 using Game.Behaviours;
 using Game.Components;
 using Game.Components.Effects;

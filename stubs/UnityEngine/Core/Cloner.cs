@@ -12,20 +12,11 @@ namespace UnityEngine
         const BindingFlags Fields = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         static readonly Assembly Engine = typeof(Object).Assembly;
 
-        internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+        // original is a GameObject or one of its components.
+        internal static Object Clone(Object original, Transform parent, bool worldStays)
         {
             if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null)
-            {
-                Object copy = (Object)RuntimeHelpers.GetUninitializedObject(original.GetType());
-                foreach (Type t in Chain(original.GetType()))
-                    foreach (FieldInfo f in t.GetFields(Fields)) f.SetValue(copy, f.GetValue(original));
-                copy.id = Object.NewId();
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
-
+            GameObject src = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             List<Component> pairs = new List<Component>();
             GameObject root = Tree(src, null, map, pairs);
@@ -37,8 +28,8 @@ namespace UnityEngine
             rt.Attach(parent);
             if ((object)parent == null || worldStays)
             {
-                rt.position = position ?? st.position;
-                rt.rotation = rotation ?? st.rotation;
+                rt.position = st.position;
+                rt.rotation = st.rotation;
             }
             if (root.activeInHierarchy) Host.Activate(root);
             return map[original];

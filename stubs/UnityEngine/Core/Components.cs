@@ -12,8 +12,6 @@ namespace UnityEngine
         Matrix4x4? _projection;
         public bool orthographic = true;
         public float orthographicSize = 5f;
-        public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public Color backgroundColor = Color.black;
 
         public static Camera main
         {
@@ -26,32 +24,22 @@ namespace UnityEngine
         }
 
         public float aspect { get { return _aspect ?? (float)Screen.width / Screen.height; } set { _aspect = value; } }
-        public void ResetAspect() => _aspect = null;
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
 
         public Matrix4x4 projectionMatrix
         {
             get
             {
                 float h = orthographicSize, w = h * aspect;
-                return _projection ?? Matrix4x4.Ortho(-w, w, -h, h, nearClipPlane, farClipPlane);
+                return _projection ?? Matrix4x4.Ortho(-w, w, -h, h, 0.3f, 1000f);
             }
             set { _projection = value; }
         }
-        public void ResetProjectionMatrix() => _projection = null;
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            Vector3 v = new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
-            return ViewportToWorldPoint(v);
-        }
-
-        public Vector3 ViewportToWorldPoint(Vector3 v)
-        {
             Vector3 c = transform.position;
             float h = orthographicSize, w = h * aspect;
-            return new Vector3(c.x + (v.x * 2 - 1) * w, c.y + (v.y * 2 - 1) * h, c.z + v.z);
+            return new Vector3(c.x + (p.x / Screen.width * 2 - 1) * w, c.y + (p.y / Screen.height * 2 - 1) * h, c.z + p.z);
         }
 
         public Vector3 WorldToViewportPoint(Vector3 p)
@@ -152,11 +140,9 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public int sortingOrder;
         Material _material;
         MaterialPropertyBlock _block;
-        public Material material { get { return _material ?? (_material = new Material()); } set { _material = value; } }
-        public Material sharedMaterial { get { return material; } set { _material = value; } }
+        public Material material => _material ?? (_material = new Material());
         public void GetPropertyBlock(MaterialPropertyBlock dest) => dest.CopyFrom(_block);
         public void SetPropertyBlock(MaterialPropertyBlock block) { _block = new MaterialPropertyBlock(); _block.CopyFrom(block); }
     }
@@ -166,7 +152,6 @@ namespace UnityEngine
         public Sprite sprite;
         public Color color = Color.white;
         public Vector2 size = Vector2.one;
-        public bool flipX, flipY;
     }
 
     public class MeshRenderer : Renderer { }
@@ -184,23 +169,19 @@ namespace UnityEngine
     {
         public readonly List<string> triggers = new List<string>();
         public void SetTrigger(string name) => triggers.Add(name);
-        public void ResetTrigger(string name) => triggers.Remove(name);
     }
 
-    // Records Play calls.
+    // Records that it was played.
     public class ParticleSystem : Component
     {
-        public int playCount;
         public bool isPlaying;
-        public void Play() { playCount++; isPlaying = true; }
-        public void Stop() => isPlaying = false;
+        public void Play() => isPlaying = true;
     }
 
     public class AudioClip : Object
     {
-        public float length;
-        public AudioClip() { }
-        public AudioClip(string name, float length = 1f) { this.name = name; this.length = length; }
+        public float length = 1f;
+        public AudioClip(string name) { this.name = name; }
     }
 
     // Records the clips played; a clip plays for its length (forever when looping).
@@ -208,72 +189,46 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f, pitch = 1f;
-        public bool loop, mute, playOnAwake;
+        public bool loop;
         public readonly List<AudioClip> played = new List<AudioClip>();
         bool _playing;
         float _start;
         public bool isPlaying => _playing && clip != null && (loop || Time.time < _start + clip.length);
         public void Play() { _playing = true; _start = Time.time; played.Add(clip); }
         public void Stop() => _playing = false;
-        public void Pause() => _playing = false;
-        public void PlayOneShot(AudioClip c) => played.Add(c);
         public void PlayOneShot(AudioClip c, float volumeScale) => played.Add(c);
     }
 
-    public class Texture : Object
-    {
-        public int width, height;
-    }
+    public class Texture : Object { }
 
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture2D : Texture { }
 
     public class Sprite : Object
     {
         public Rect rect;
         public Texture2D texture;
-        public Vector2 pivot;
-        public float pixelsPerUnit = 100f;
 
         // A sprite of w x h pixels on its own texture.
         public static Sprite Create(string name, float w, float h)
-        {
-            Sprite s = Create(new Texture2D((int)w, (int)h), new Rect(0, 0, w, h), new Vector2(0.5f, 0.5f));
-            s.name = name;
-            s.texture.name = name;
-            return s;
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
-            => new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+            => new Sprite { name = name, texture = new Texture2D { name = name }, rect = new Rect(0, 0, w, h) };
     }
 
     public class Material : Object
     {
-        public readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public Color color = Color.white;
-        public Material() { name = "Material"; }
-        public Material(Material source) { name = source.name; color = source.color; foreach (var kv in source.values) values[kv.Key] = kv.Value; }
-        public void SetFloat(string key, float value) => values[key] = value;
-        public float GetFloat(string key) => values.TryGetValue(key, out object v) && v is float f ? f : 0f;
-        public void SetColor(string key, Color value) => values[key] = value;
-        public void SetTexture(string key, Texture value) => values[key] = value;
-        public void SetTextureOffset(string key, Vector2 value) => values[key + "_ST"] = value;
-        public Vector2 GetTextureOffset(string key) => values.TryGetValue(key + "_ST", out object v) && v is Vector2 o ? o : Vector2.zero;
+        readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+        public void SetFloat(string key, float value) => _values[key] = value;
+        public float GetFloat(string key) => _values.TryGetValue(key, out object v) && v is float f ? f : 0f;
+        public void SetTextureOffset(string key, Vector2 value) => _values[key + "_ST"] = value;
+        public Vector2 GetTextureOffset(string key) => _values.TryGetValue(key + "_ST", out object v) && v is Vector2 o ? o : Vector2.zero;
     }
 
     public sealed class MaterialPropertyBlock
     {
         readonly Dictionary<string, object> _values = new Dictionary<string, object>();
-        public bool isEmpty => _values.Count == 0;
         public void SetFloat(string key, float value) => _values[key] = value;
         public float GetFloat(string key) => _values.TryGetValue(key, out object v) && v is float f ? f : 0f;
         public void SetTexture(string key, Texture value) => _values[key] = value;
         public Texture GetTexture(string key) => _values.TryGetValue(key, out object v) ? v as Texture : null;
-        public void SetColor(string key, Color value) => _values[key] = value;
-        public void Clear() => _values.Clear();
         internal void CopyFrom(MaterialPropertyBlock b)
         {
             _values.Clear();
@@ -284,20 +239,10 @@ namespace UnityEngine
     // The root canvas is a screen-space overlay: Screen.width x Screen.height, centred on the screen, in pixels.
     public class Canvas : Behaviour
     {
-        public int sortingOrder;
-        public bool isRootCanvas
-        {
-            get
-            {
-                for (Transform t = transform.parent; (object)t != null; t = t._parent)
-                    if (t.gameObject.GetComponent(typeof(Canvas)) != null) return false;
-                return true;
-            }
-        }
-
         internal override void OnAdded()
         {
-            if (!isRootCanvas) return;
+            for (Transform t = transform._parent; (object)t != null; t = t._parent)
+                if (t.gameObject.GetComponent(typeof(Canvas)) != null) return;
             RectTransform rt = (RectTransform)transform;
             rt.sizeDelta = new Vector2(Screen.width, Screen.height);
             rt.localScale = Vector3.one;
@@ -308,9 +253,6 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
-        public bool ignoreParentGroups;
     }
 
     // Editor-only drawing: does nothing here.
@@ -319,22 +261,16 @@ namespace UnityEngine
         public static Color color;
         public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class SpaceAttribute : Attribute
-    {
-        public SpaceAttribute() { }
-        public SpaceAttribute(float height) { }
-    }
+    public sealed class SpaceAttribute : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
         public RequireComponent(Type type) { }
-        public RequireComponent(Type type, Type type2) { }
     }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 }

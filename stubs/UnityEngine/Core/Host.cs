@@ -18,9 +18,8 @@ namespace UnityEngine
         internal static readonly List<Collider2D> colliders = new List<Collider2D>();
         internal static readonly List<Camera> cameras = new List<Camera>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<Object> pendingDestroy = new List<Object>();
+        internal static readonly List<GameObject> pendingDestroy = new List<GameObject>();
         static readonly HashSet<long> _touching = new HashSet<long>();
-        internal static GameObject pendingOwner;
         static GameObject _prefabRoot;
         static bool _inFrame, _endPhase;
         static long _fixedSteps;
@@ -58,10 +57,7 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Application.openedUrls.Clear();
             Application.systemLanguage = SystemLanguage.English;
-            Screen.width = 1080;
-            Screen.height = 1920;
             Input.Clear();
-            Debug.messages.Clear();
             quitRequested = false;
             onReset?.Invoke();
         }
@@ -147,15 +143,9 @@ namespace UnityEngine
 
         internal static Component Create(Type type, GameObject owner)
         {
-            GameObject prev = pendingOwner;
-            pendingOwner = owner;
-            try
-            {
-                Component c = (Component)Activator.CreateInstance(type, true);
-                c._go = owner;
-                return c;
-            }
-            finally { pendingOwner = prev; }
+            Component c = (Component)Activator.CreateInstance(type, true);
+            c._go = owner;
+            return c;
         }
 
         internal static void Register(Component c)
@@ -167,10 +157,7 @@ namespace UnityEngine
 
         internal static bool NeedsRectTransform(Type type)
         {
-            if (type == typeof(Canvas) || type == typeof(CanvasGroup)) return true;
-            for (Type t = type; t != null; t = t.BaseType)
-                if (t.FullName == "UnityEngine.EventSystems.UIBehaviour") return true;
-            return false;
+            return type == typeof(Canvas) || type == typeof(CanvasGroup) || typeof(EventSystems.UIBehaviour).IsAssignableFrom(type);
         }
 
         // ---- lifecycle ----
@@ -231,44 +218,17 @@ namespace UnityEngine
         {
             while (pendingDestroy.Count > 0)
             {
-                Object[] list = pendingDestroy.ToArray();
+                GameObject[] list = pendingDestroy.ToArray();
                 pendingDestroy.Clear();
-                foreach (Object o in list)
+                foreach (GameObject go in list)
                 {
-                    if (o.destroyed) continue;
-                    if (o is GameObject go)
-                    {
-                        if (go.activeInHierarchy) Deactivate(go);
-                        CallOnDestroy(go);
-                        if (!go.destroyed)
-                        {
-                            go.transform.Attach(null);
-                            roots.Remove(go);
-                            MarkDestroyed(go);
-                        }
-                    }
-                    else if (o is Transform) Debug.LogError("Destroying the transform component is not allowed.");
-                    else if (o is Component c)
-                    {
-                        if (c is MonoBehaviour mb)
-                        {
-                            StopAll(mb);
-                            Disable(mb);
-                            if (mb.awoken) Messages.Call(mb, Messages.Of(mb).OnDestroy);
-                        }
-                        c.gameObject?.components.Remove(c);
-                        c.destroyed = true;
-                    }
-                    else o.destroyed = true;
+                    if (go.destroyed) continue;
+                    if (go.activeInHierarchy) Deactivate(go);
+                    go.transform.Attach(null);
+                    roots.Remove(go);
+                    MarkDestroyed(go);
                 }
             }
-        }
-
-        static void CallOnDestroy(GameObject go)
-        {
-            foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour mb && mb.awoken) Messages.Call(mb, Messages.Of(mb).OnDestroy);
-            foreach (Transform t in go.transform.children.ToArray()) CallOnDestroy(t.gameObject);
         }
 
         static void MarkDestroyed(GameObject go)
@@ -303,9 +263,8 @@ namespace UnityEngine
             while (!co.done)
             {
                 co.kind = Coroutine.Wait.None;
-                IEnumerator e = co.stack.Peek();
                 bool more;
-                try { more = e.MoveNext(); }
+                try { more = co.routine.MoveNext(); }
                 catch (Exception ex)
                 {
                     Debug.LogException(ex);
@@ -315,15 +274,13 @@ namespace UnityEngine
                 if (co.done) return;
                 if (!more)
                 {
-                    co.stack.Pop();
-                    if (co.stack.Count > 0) continue;
                     Stop(co);
                     foreach (Coroutine w in co.waiters.ToArray())
                         if (!w.done && w.kind == Coroutine.Wait.Nested) Step(w);
                     co.waiters.Clear();
                     return;
                 }
-                if (Wait(co, e.Current)) return;
+                if (Wait(co, co.routine.Current)) return;
             }
         }
 
@@ -352,14 +309,11 @@ namespace UnityEngine
                 case CustomYieldInstruction custom:
                     co.custom = custom;
                     co.kind = Coroutine.Wait.Custom;
-                    return co.Ready(true);
+                    return !co.Ready(true);
                 case AsyncOperation op:
                     co.op = op;
                     co.kind = Coroutine.Wait.Async;
                     return true; // as in Unity, resumes on a later frame even when already done
-                case IEnumerator inner:
-                    co.stack.Push(inner);
-                    return false;
                 default:
                     co.kind = Coroutine.Wait.Frame;
                     return true;
@@ -402,7 +356,7 @@ namespace UnityEngine
     // Finds Unity messages by name on the most derived type (any access level) and calls them; caches per type.
     static class Messages
     {
-        internal sealed class Set { internal MethodInfo Awake, OnEnable, Start, Update, FixedUpdate, OnDisable, OnDestroy, OnTriggerEnter2D; }
+        internal sealed class Set { internal MethodInfo Awake, OnEnable, Start, Update, FixedUpdate, OnDisable, OnTriggerEnter2D; }
         static readonly Dictionary<Type, Set> _cache = new Dictionary<Type, Set>();
 
         internal static Set Of(MonoBehaviour mb)
@@ -412,7 +366,7 @@ namespace UnityEngine
             s = new Set
             {
                 Awake = Find(t, "Awake"), OnEnable = Find(t, "OnEnable"), Start = Find(t, "Start"), Update = Find(t, "Update"),
-                FixedUpdate = Find(t, "FixedUpdate"), OnDisable = Find(t, "OnDisable"), OnDestroy = Find(t, "OnDestroy"),
+                FixedUpdate = Find(t, "FixedUpdate"), OnDisable = Find(t, "OnDisable"),
                 OnTriggerEnter2D = Find(t, "OnTriggerEnter2D", typeof(Collider2D))
             };
             _cache[t] = s;
@@ -433,11 +387,7 @@ namespace UnityEngine
         internal static void Call(MonoBehaviour mb, MethodInfo m, params object[] args)
         {
             if (m == null) return;
-            try
-            {
-                object r = m.Invoke(mb, args.Length == 0 ? null : args);
-                if (r is IEnumerator routine) mb.StartCoroutine(routine);
-            }
+            try { m.Invoke(mb, args.Length == 0 ? null : args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             catch (Exception e) { Debug.LogException(e); }
         }
@@ -448,8 +398,7 @@ namespace UnityEngine
         internal static double now;
         public static float time => (float)now;
         public static float deltaTime { get; internal set; } = Host.frameTime;
-        public static float fixedDeltaTime { get; internal set; } = 0.02f;
-        public static float unscaledDeltaTime => deltaTime;
+        public static float fixedDeltaTime => 0.02f;
         public static int frameCount { get; internal set; }
         internal static void Restart() { now = 0; frameCount = 0; deltaTime = Host.frameTime; }
     }
@@ -460,7 +409,7 @@ namespace UnityEngine
     {
         internal enum Wait { None, Frame, Time, Fixed, EndOfFrame, Nested, Custom, Async }
         internal readonly MonoBehaviour owner;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal readonly IEnumerator routine;
         internal readonly List<Coroutine> waiters = new List<Coroutine>();
         internal Wait kind;
         internal int frame;
@@ -469,9 +418,9 @@ namespace UnityEngine
         internal AsyncOperation op;
         internal bool done;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
 
-        // Whether the per-frame pass may resume it now (first: checked at the yield itself).
+        // Whether it may resume now (first: checked at the yield itself, before the frame it waits for).
         internal bool Ready(bool first = false)
         {
             if (!first && Time.frameCount < frame) return false;
@@ -480,8 +429,8 @@ namespace UnityEngine
                 case Wait.Frame: return true;
                 case Wait.Time: return Time.now >= until - 1e-6;
                 case Wait.Custom:
-                    try { return first ? custom.keepWaiting : !custom.keepWaiting; }
-                    catch (Exception e) { Debug.LogException(e); return first; }
+                    try { return !custom.keepWaiting; }
+                    catch (Exception e) { Debug.LogException(e); return false; }
                 case Wait.Async: return op.isDone;
                 default: return false;
             }
@@ -499,17 +448,13 @@ namespace UnityEngine
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     // Resumes the coroutine once keepWaiting turns false (checked at the yield and then each frame).
-    public abstract class CustomYieldInstruction : IEnumerator
+    public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public virtual void Reset() { }
     }
 
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
     }
 }

@@ -9,12 +9,10 @@ namespace UnityEngine
     {
         static int _nextId;
         internal int id = ++_nextId;
-        internal static int NewId() => ++_nextId;
         internal bool destroyed;
         string _name = "";
 
         public virtual string name { get { return _name; } set { _name = value; } }
-        public int GetInstanceID() => id;
         public override string ToString() => destroyed ? "null" : name + " (" + GetType().FullName + ")";
 
         internal static bool IsNull(Object o) => (object)o == null || o.destroyed;
@@ -28,17 +26,13 @@ namespace UnityEngine
         public override bool Equals(object o) => base.Equals(o);
         public override int GetHashCode() => base.GetHashCode();
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false, null, null);
+        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, false);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-            => (T)Cloner.Clone(original, parent, worldPositionStays, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-            => (T)Cloner.Clone(original, null, true, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-            => (T)Cloner.Clone(original, parent, true, position, rotation);
+            => (T)Cloner.Clone(original, parent, worldPositionStays);
 
         // Deferred to the end of the current (or next) frame, as in Unity.
-        public static void Destroy(Object obj)
+        public static void Destroy(GameObject obj)
         {
             if (!IsNull(obj) && !Host.pendingDestroy.Contains(obj)) Host.pendingDestroy.Add(obj);
         }
@@ -77,7 +71,6 @@ namespace UnityEngine
         }
 
         public Transform transform => _transform;
-        public GameObject gameObject => this;
         public bool activeSelf => _activeSelf;
         public bool activeInHierarchy => !destroyed && _activeSelf && ((object)_transform._parent == null || _transform._parent.gameObject.activeInHierarchy);
 
@@ -93,7 +86,6 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             if (type == typeof(RectTransform)) return MakeRectTransform();
-            if (typeof(Transform).IsAssignableFrom(type)) return _transform;
             if (Host.NeedsRectTransform(type)) MakeRectTransform();
             Component c = Host.Create(type, this);
             components.Add(c);
@@ -160,16 +152,6 @@ namespace UnityEngine
             list.AddRange(GetComponents<T>());
             foreach (Transform t in _transform.children) t.gameObject.Collect(list, includeInactive);
         }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = _transform; (object)t != null; t = t._parent)
-            {
-                if (!t.gameObject.activeInHierarchy) continue;
-                Component c = t.gameObject.GetComponent(typeof(T));
-                if (c != null) return (T)(object)c;
-            }
-            return default(T);
-        }
 
         public static GameObject Find(string name)
         {
@@ -182,19 +164,16 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject _go;
-        protected Component() { _go = Host.pendingOwner; }
 
         public GameObject gameObject => _go;
-        public Transform transform => _go?._transform;
-        public override string name { get { return _go != null ? _go.name : base.name; } set { if (_go != null) _go.name = value; else base.name = value; } }
+        public Transform transform => _go._transform;
+        public override string name { get { return _go.name; } set { _go.name = value; } }
         internal virtual void OnAdded() { }
 
         public T GetComponent<T>() => _go.GetComponent<T>();
-        public Component GetComponent(Type type) => _go.GetComponent(type);
         public T[] GetComponents<T>() => _go.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => _go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => _go.GetComponentInParent<T>();
     }
 
     public class Behaviour : Component
@@ -207,13 +186,13 @@ namespace UnityEngine
             {
                 if (_enabled == value) return;
                 _enabled = value;
-                if (this is MonoBehaviour mb && _go != null && _go.activeInHierarchy)
+                if (this is MonoBehaviour mb && _go.activeInHierarchy)
                 {
                     if (value) Host.Enable(mb); else Host.Disable(mb);
                 }
             }
         }
-        public bool isActiveAndEnabled => _enabled && !destroyed && _go != null && _go.activeInHierarchy;
+        public bool isActiveAndEnabled => _enabled && !destroyed && _go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -225,7 +204,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new ArgumentNullException(nameof(routine));
-            if (_go == null || !_go.activeInHierarchy)
+            if (!_go.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
@@ -235,16 +214,6 @@ namespace UnityEngine
             Host.coroutines.Add(co);
             Host.Step(co);
             return co;
-        }
-
-        public void StopCoroutine(Coroutine co)
-        {
-            if (co != null) Host.Stop(co);
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in routines.ToArray()) Host.Stop(co);
         }
     }
 }

@@ -30,12 +30,8 @@ namespace UnityEngine
         public static string path = Path.Combine(Path.GetTempPath(), "playerprefs.txt");
         public static int GetInt(string key, int defaultValue = 0) => _values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
         public static void SetInt(string key, int value) => _values[key] = value;
-        public static float GetFloat(string key, float defaultValue = 0f) => _values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-        public static void SetFloat(string key, float value) => _values[key] = value;
         public static string GetString(string key, string defaultValue = "") => _values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static void SetString(string key, string value) => _values[key] = value ?? "";
-        public static bool HasKey(string key) => _values.ContainsKey(key);
-        public static void DeleteKey(string key) => _values.Remove(key);
         public static void DeleteAll() => _values.Clear();
         public static void Save()
         {
@@ -70,19 +66,13 @@ namespace UnityEngine
         Swedish = 35, Thai = 36, Turkish = 37, Ukrainian = 38, Vietnamese = 39, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42
     }
 
-    // Keeps every message in messages (warnings, errors and exceptions prefixed) and writes it to the console.
+    // Writes every message to the console (warnings, errors and exceptions prefixed).
     public static class Debug
     {
-        public static readonly List<string> messages = new List<string>();
-        static void Write(string text)
-        {
-            messages.Add(text);
-            Console.WriteLine(text);
-        }
-        public static void Log(object message) => Write(Convert.ToString(message, CultureInfo.InvariantCulture));
-        public static void LogWarning(object message) => Write("Warning: " + message);
-        public static void LogError(object message) => Write("Error: " + message);
-        public static void LogException(Exception exception) => Write("Exception: " + exception);
+        public static void Log(object message) => Console.WriteLine(Convert.ToString(message, CultureInfo.InvariantCulture));
+        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
+        public static void LogError(object message) => Console.WriteLine("Error: " + message);
+        public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
     }
 
     // PressKey makes GetKeyDown true during the next Frame only.
@@ -103,7 +93,7 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 1080, height = 1920;
+        public const int width = 1080, height = 1920;
     }
 
     public static class ScreenCapture
@@ -111,7 +101,7 @@ namespace UnityEngine
         // Writes a blank (black) PNG of Screen.width x Screen.height.
         public static void CaptureScreenshot(string filename)
         {
-            int w = Math.Max(1, Screen.width), h = Math.Max(1, Screen.height);
+            const int w = Screen.width, h = Screen.height;
             string dir = Path.GetDirectoryName(Path.GetFullPath(filename));
             Directory.CreateDirectory(dir);
             using (FileStream f = File.Create(filename))

@@ -36,21 +36,14 @@ namespace UnityEngine
             get { return (object)_parent == null ? _lr : _parent.rotation * _lr; }
             set { _lr = (object)_parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 eulerAngles => rotation.eulerAngles;
         public Vector3 lossyScale => (object)_parent == null ? _ls : Vector3.Scale(_parent.lossyScale, _ls);
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
-        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p) => localToWorldMatrix.MultiplyPoint3x4(p);
-        public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint3x4(p);
 
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-        public Transform root { get { Transform t = this; while ((object)t._parent != null) t = t._parent; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public int GetSiblingIndex() => (object)_parent != null ? _parent.children.IndexOf(this) : Host.roots.IndexOf(gameObject);
-        public void SetAsLastSibling() { if ((object)_parent != null) { _parent.children.Remove(this); _parent.children.Add(this); } }
         public bool IsChildOf(Transform p) { for (Transform t = this; (object)t != null; t = t._parent) if (ReferenceEquals(t, p)) return true; return false; }
 
         public void SetParent(Transform p) => SetParent(p, true);
@@ -91,6 +84,5 @@ namespace UnityEngine
         internal Vector2 _sizeDelta = new Vector2(100, 100);
         public Vector2 anchoredPosition { get { return new Vector2(_lp.x, _lp.y); } set { _lp = new Vector3(value.x, value.y, _lp.z); } }
         public Vector2 sizeDelta { get { return _sizeDelta; } set { _sizeDelta = value; } }
-        public Rect rect => new Rect(-_sizeDelta.x / 2, -_sizeDelta.y / 2, _sizeDelta.x, _sizeDelta.y);
     }
 }

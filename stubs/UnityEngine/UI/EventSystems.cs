@@ -11,19 +11,12 @@ namespace UnityEngine.EventSystems
         protected virtual void Awake() { }
         protected virtual void OnEnable() { }
         protected virtual void Start() { }
-        protected virtual void OnDisable() { }
     }
 
-    public interface IEventSystemHandler { }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { }
-    }
+    public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IDragHandler { void OnDrag(PointerEventData eventData); }
 
     public struct RaycastResult
     {
@@ -31,14 +24,12 @@ namespace UnityEngine.EventSystems
         public Vector3 worldPosition;
     }
 
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
         public Vector2 position;
         public Vector2 pressPosition;
         public RaycastResult pointerCurrentRaycast;
         public GameObject pointerPress;
-
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
     // The scene's event system; its static members are the host's single pointer.
@@ -59,7 +50,7 @@ namespace UnityEngine.EventSystems
             _pointer = null;
             if (!Hit(target))
                 return;
-            PointerEventData d = new PointerEventData(null);
+            PointerEventData d = new PointerEventData();
             d.position = d.pressPosition = screenPosition;
             d.pointerCurrentRaycast = Cast(target, screenPosition);
             _pointer = d;

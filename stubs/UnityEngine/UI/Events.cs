@@ -9,44 +9,27 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        // A listener that is a method of a UnityEngine.Object is kept as (target, method), like Unity's persistent calls,
-        // so Instantiate's copy (which remaps Object references inside the copied hierarchy) rebinds it to the copy.
-        // Any other delegate (a closure) is kept as it is.
+        // Each listener is a method of a UnityEngine.Object (the only kind added here), kept as (target, method) like
+        // Unity's persistent calls, so Instantiate's copy (which remaps Object references inside the copied hierarchy)
+        // rebinds it to the copy.
         class Call
         {
             public Object target;
             public MethodInfo method;
-            public UnityAction action;
         }
 
         List<Call> _calls = new List<Call>();
 
         public void AddListener(UnityAction call)
         {
-            Object target = call.Target as Object;
-            if (target != null && call.GetInvocationList().Length == 1)
-                _calls.Add(new Call { target = target, method = call.Method });
-            else
-                _calls.Add(new Call { action = call });
-        }
-
-        public void RemoveListener(UnityAction call)
-        {
-            _calls.RemoveAll(c => c.action != null ? c.action == call : (object)c.target == call.Target && c.method == call.Method);
-        }
-
-        public void RemoveAllListeners()
-        {
-            _calls.Clear();
+            _calls.Add(new Call { target = (Object)call.Target, method = call.Method });
         }
 
         public void Invoke()
         {
             foreach (Call c in _calls.ToArray())
             {
-                if (c.action != null)
-                    c.action();
-                else if (c.target != null)   // a destroyed target is skipped, as in Unity
+                if (c.target != null)   // a destroyed target is skipped, as in Unity
                     ((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), c.target, c.method))();
             }
         }

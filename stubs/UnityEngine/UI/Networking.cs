@@ -6,7 +6,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
@@ -16,11 +15,6 @@ namespace UnityEngine.Networking
         public string text { get; internal set; }
     }
 
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
-
     public class UnityWebRequest
     {
         static readonly HttpClient _client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
@@ -28,13 +22,10 @@ namespace UnityEngine.Networking
         public static Dictionary<string, string> hostOverrides { get; set; } = ReadOverrides(Environment.GetEnvironmentVariable("UNITY_WEBREQUEST_HOST_OVERRIDE"));
 
         public string url;
-        Task _task;
 
-        public bool isDone { get { return _task != null && _task.IsCompleted; } }
         public bool isNetworkError { get; private set; }
         public bool isHttpError { get; private set; }
         public long responseCode { get; private set; }
-        public string error { get; private set; }
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 
         public static UnityWebRequest Get(string uri)
@@ -42,11 +33,10 @@ namespace UnityEngine.Networking
             return new UnityWebRequest { url = uri };
         }
 
-        public UnityWebRequestAsyncOperation SendWebRequest()
+        public AsyncOperation SendWebRequest()
         {
             string target = Redirect(url);
-            UnityWebRequestAsyncOperation op = new UnityWebRequestAsyncOperation { webRequest = this };
-            _task = Task.Run(async () =>
+            Task.Run(async () =>
             {
                 try
                 {
@@ -54,23 +44,15 @@ namespace UnityEngine.Networking
                     {
                         responseCode = (long)response.StatusCode;
                         downloadHandler.text = await response.Content.ReadAsStringAsync();
-                        if (responseCode >= 400)
-                        {
-                            isHttpError = true;
-                            error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
-                        }
+                        isHttpError = responseCode >= 400;
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
                     isNetworkError = true;
-                    error = e.Message;
                 }
-                Thread.MemoryBarrier();
-                op.isDone = true;
-            });
-            _task.Wait();
-            return op;
+            }).Wait();
+            return new AsyncOperation { isDone = true };
         }
 
         static string Redirect(string url)

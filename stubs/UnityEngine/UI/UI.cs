@@ -32,10 +32,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture;
-    }
+    public class RawImage : MaskableGraphic { }
 
     public class Text : MaskableGraphic
     {
@@ -50,10 +47,9 @@ namespace UnityEngine.UI
 
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
 
-        public virtual void OnPointerClick(PointerEventData eventData)
+        public void OnPointerClick(PointerEventData eventData)
         {
-            if (isActiveAndEnabled)
-                onClick.Invoke();
+            onClick.Invoke();
         }
     }
 

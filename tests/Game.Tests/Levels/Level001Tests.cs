@@ -1,7 +1,7 @@
 using Game.Levels.Level001;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -11,9 +11,7 @@ namespace Game.Tests
         public void TappingTheRingOpensTheDoorOnce()
         {
             var root = Kit.Level(1);
-            var ring = Kit.Child(root, "Ring");
-            Kit.Box(ring);
-            Kit.Add<Level001Ring>(ring);
+            Obj<Level001Ring>(root, "Ring");
             Kit.Play(root, 1);
 
             var live = Kit.Live<Level001Ring>("Ring");

@@ -2,6 +2,7 @@ using Game.Behaviours;
 using Game.Levels.Level002;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -11,10 +12,8 @@ namespace Game.Tests
         public void PullingTheChainDownOpensTheDoor()
         {
             var root = Kit.Level(2);
-            var go = Kit.Child(root, "Chain");
-            Kit.Box(go);
-            var chain = Kit.Add<Level002Chain>(go);
-            chain.dragTarget = go.transform;
+            var chain = Obj<Level002Chain>(root, "Chain");
+            chain.dragTarget = chain.transform;
             chain.dragDirection = DragBehaviour.Direction.Vertical;
             chain.verticalLimits = new Vector2(-2, 0);
             Kit.Play(root, 2);
@@ -24,7 +23,7 @@ namespace Game.Tests
             Kit.Wait(1.2f);
             Assert.True(live.enabled);
             Assert.Equal(0f, live.transform.localPosition.y, 3);
-            Assert.False(LevelKit001.ExitOn());
+            Kit.AssertExitClosed();
 
             Kit.Drag(live.gameObject, new Vector3(0, -2, 0));
             Assert.False(live.enabled);

@@ -1,8 +1,8 @@
 using Game.Components;
 using Game.Levels.Level011;
-using Game.Managers;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -14,7 +14,7 @@ namespace Game.Tests
             var root = Kit.Level(11);
             var box = Kit.Child(root, "Box", 0, 1);
             var opened = Kit.Child(root, "BoxOpened", 0, -3);
-            LevelKit001.Entity(opened, "Key");
+            Item(opened, "Key");
             opened.SetActive(false);
             var ropeGo = Kit.Child(root, "Rope", 0, 3);
             Kit.Box(ropeGo, 0.2f, 2).isTrigger = true;
@@ -41,8 +41,8 @@ namespace Game.Tests
 
             var key = Kit.Live<Entity>("Key");
             Kit.Tap(key);
-            Assert.Equal(key, UIManager.Instance.GetInventoryController().cells[0].GetEntity());
-            Assert.False(LevelKit001.ExitOn());
+            Assert.Equal(key, Cell(0).GetEntity());
+            Kit.AssertExitClosed();
         }
     }
 }

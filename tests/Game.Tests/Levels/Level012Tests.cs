@@ -1,7 +1,7 @@
 using Game.Levels.Level012;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -14,19 +14,14 @@ namespace Game.Tests
             Level012Item prev = null;
             for (int i = 0; i < 2; i++)
             {
-                var go = Kit.Child(root, "Item" + i, -3 + i, -3);
-                Kit.Box(go);
-                Renderer(go);
-                var item = Kit.Add<Level012Item>(go);
+                var item = Drawn<Level012Item>(root, "Item" + i, -3 + i, -3);
                 item.requirement = prev;
                 item.targetPosition = new Vector3(i, 1, 0);
                 prev = item;
             }
-            var ballGo = Kit.Child(root, "Ball", 0, 2);
-            Kit.Box(ballGo);
-            var ball = Kit.Add<Level012Ball>(ballGo);
+            var ball = Obj<Level012Ball>(root, "Ball", 0, 2);
             ball.item = prev;
-            var shine = Kit.Child(ballGo, "Shine");
+            var shine = Kit.Child(ball.gameObject, "Shine");
             ball.shine = Renderer(shine);
             ball.shine.color = new Color(1, 1, 1, 0);
             shine.SetActive(false);
@@ -36,15 +31,15 @@ namespace Game.Tests
             ball.lightingRotations = new Vector3[4];
             Kit.Play(root, 12);
 
-            Kit.Tap(Kit.Live<Level012Item>("Item1"));
+            Tap("Item1");
             Assert.Equal(1, Played("Error"));
             Assert.Equal(-2f, Kit.Live<Transform>("Item1").localPosition.x, 3);
 
-            Kit.Tap(Kit.Live<Level012Item>("Item0"));
+            Tap("Item0");
             Kit.Wait(1.1f);
-            Kit.Tap(Kit.Live<Level012Item>("Item1"));
+            Tap("Item1");
             Kit.Wait(1.1f);
-            Kit.Tap(Kit.Live<Level012Ball>("Ball"));
+            Tap("Ball");
             Kit.Wait(3);
             Assert.Equal(0f, Kit.Live<SpriteRenderer>("Lock").color.a, 3);
             Kit.AssertCompleted(12);

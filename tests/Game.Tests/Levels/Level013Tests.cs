@@ -2,6 +2,7 @@ using Game.Behaviours;
 using Game.Levels.Level013;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -12,11 +13,9 @@ namespace Game.Tests
         {
             var root = Kit.Level(13);
             var frame = Kit.Child(root, "Frame");
-            var go = Kit.Child(frame, "Board");
-            Kit.Box(go);
-            var board = Kit.Add<Level013Board>(go);
+            var board = Obj<Level013Board>(frame, "Board");
             board.parentCollider = Kit.Box(frame, 4, 4);
-            board.dragTarget = go.transform;
+            board.dragTarget = board.transform;
             board.dragDirection = DragBehaviour.Direction.Horizontal;
             board.horizontalLimits = new Vector2(-2, 0);
             board.requiredPosition = DragBehaviour.Position.Left;
@@ -27,16 +26,16 @@ namespace Game.Tests
             var live = Kit.Live<Level013Board>("Board");
             Kit.Drag(live.gameObject, new Vector3(-1, 0, 0));
             Kit.Wait(0.4f);
-            LevelKit001.Near(new Vector3(-1, 0, 0), live.transform.localPosition);
+            Near(new Vector3(-1, 0, 0), live.transform.localPosition);
             Assert.True(live.parentCollider.enabled);
 
             Kit.Drag(live.gameObject, new Vector3(-3, 0, 0));
             Kit.Wait(0.4f);
-            LevelKit001.Near(new Vector3(-3, 1, 0), live.transform.localPosition);
+            Near(new Vector3(-3, 1, 0), live.transform.localPosition);
             Assert.False(live.parentCollider.enabled);
             Kit.Drag(live.gameObject, new Vector3(0, 1, 0));
-            LevelKit001.Near(new Vector3(-3, 1, 0), live.transform.localPosition);
-            Assert.False(LevelKit001.ExitOn());
+            Near(new Vector3(-3, 1, 0), live.transform.localPosition);
+            Kit.AssertExitClosed();
         }
     }
 }

@@ -1,7 +1,7 @@
 using Game.Levels.Level014;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -15,22 +15,20 @@ namespace Game.Tests
             controller.handles = new Level014Handle[2];
             for (int i = 0; i < 2; i++)
             {
-                var go = Kit.Child(root, "Handle" + i, i * 4 - 2, 0);
-                Kit.Box(go);
-                controller.handles[i] = Kit.Add<Level014Handle>(go);
+                controller.handles[i] = Obj<Level014Handle>(root, "Handle" + i, i * 4 - 2, 0);
                 controller.handles[i].controller = controller;
             }
             Kit.Play(root, 14);
 
             var a = Kit.Live<Level014Handle>("Handle0");
             var b = Kit.Live<Level014Handle>("Handle1");
-            Turn(a.gameObject, 90, 150);
+            Kit.Turn(a.gameObject, 90, 150);
             Kit.Wait(0.6f);
             Assert.Equal(0f, Mathf.DeltaAngle(a.transform.localEulerAngles.z, 0), 2);
-            Assert.False(ExitOn());
+            Kit.AssertExitClosed();
 
-            Turn(a.gameObject, 90, 150);
-            Turn(b.gameObject, 90, 30);
+            Kit.Turn(a.gameObject, 90, 150);
+            Kit.Turn(b.gameObject, 90, 30);
             Assert.False(b.enabled);
             Assert.False(a.GetComponent<Collider2D>().enabled);
             Kit.Wait(0.6f);

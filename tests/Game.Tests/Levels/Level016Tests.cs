@@ -1,7 +1,6 @@
 using Game.Levels.Level016;
-using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -15,10 +14,7 @@ namespace Game.Tests
             controller.buttons = new Level016Button[3];
             for (int i = 0; i < 3; i++)
             {
-                var go = Kit.Child(root, "Button" + i, i - 1, 0);
-                Kit.Box(go);
-                Renderer(go);
-                var b = controller.buttons[i] = Kit.Add<Level016Button>(go);
+                var b = controller.buttons[i] = Drawn<Level016Button>(root, "Button" + i, i - 1, 0);
                 b.values = new[] { Sprite(), Sprite(), Sprite() };
                 b.requiredIndex = i;
                 b.controller = controller;
@@ -36,7 +32,7 @@ namespace Game.Tests
             }
             Kit.Tap(buttons[0]);
             Assert.True(buttons[0].enabled);
-            Assert.False(ExitOn());
+            Kit.AssertExitClosed();
             foreach (var b in buttons)
             {
                 for (int n = 0; !b.Valid() && n < 3; n++)

@@ -1,9 +1,8 @@
 using Game.Behaviours;
 using Game.Levels.Level018;
-using Game.Managers;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -13,19 +12,15 @@ namespace Game.Tests
         public void ChainFreesTheKeyAndTorchRaisesTheShield()
         {
             var root = Kit.Level(18);
-            var key = Entity(root, "Key", 2, 2);
+            var key = Item(root, "Key", 2, 2);
             key.GetComponent<Collider2D>().enabled = false;
-            var go = Kit.Child(root, "Chain", -2, 0);
-            Kit.Box(go);
-            var chain = Kit.Add<Level018Chain>(go);
-            chain.dragTarget = go.transform;
+            var chain = Obj<Level018Chain>(root, "Chain", -2, 0);
+            chain.dragTarget = chain.transform;
             chain.dragDirection = DragBehaviour.Direction.Vertical;
             chain.verticalLimits = new Vector2(-2, 0);
             chain.hoverTransform = Kit.Child(root, "Hover", 2, 1).transform;
             chain.keyCollider = key.GetComponent<Collider2D>();
-            var torch = Kit.Child(root, "Torch", 0, -2);
-            Kit.Box(torch);
-            Kit.Add<Level018Torch>(torch).shieldTransform = Kit.Child(root, "Shield", 0, -3).transform;
+            Obj<Level018Torch>(root, "Torch", 0, -2).shieldTransform = Kit.Child(root, "Shield", 0, -3).transform;
             Kit.Play(root, 18);
 
             var liveChain = Kit.Live<Level018Chain>("Chain");
@@ -40,15 +35,15 @@ namespace Game.Tests
             Assert.Equal(4f, liveChain.hoverTransform.localPosition.y, 3);
 
             var liveTorch = Kit.Live<Level018Torch>("Torch");
-            Turn(liveTorch.gameObject, 90, 40);
+            Kit.Turn(liveTorch.gameObject, 90, 40);
             Kit.Wait(1);
             Assert.False(liveTorch.enabled);
             Assert.Equal(2f, liveTorch.shieldTransform.localPosition.y, 3);
             Assert.Equal(180f, liveTorch.transform.localEulerAngles.z, 2);
 
             Kit.Tap(liveChain.keyCollider);
-            Assert.Equal(liveChain.keyCollider.GetComponent<Game.Components.Entity>(), UIManager.Instance.GetInventoryController().cells[0].GetEntity());
-            Assert.False(ExitOn());
+            Assert.Equal(liveChain.keyCollider.GetComponent<Game.Components.Entity>(), Cell(0).GetEntity());
+            Kit.AssertExitClosed();
         }
     }
 }

@@ -1,7 +1,7 @@
 using Game.Levels.Level019;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {

@@ -1,7 +1,7 @@
 using Game.Levels.Level020;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -16,26 +16,22 @@ namespace Game.Tests
             var outside = Kit.Child(root, "Outside");
             Kit.Box(tele);
             Kit.Add<Level020Telescope>(tele).outsideView = outside;
-            var close = Kit.Child(outside, "Close", 3, 4);
-            Kit.Box(close);
-            Kit.Add<Level020CloseButton>(close).outsideView = outside;
+            Obj<Level020CloseButton>(outside, "Close", 3, 4).outsideView = outside;
             outside.SetActive(false);
-            var trigger = Kit.Child(root, "Trigger", 2, 0);
-            Kit.Box(trigger);
-            Kit.Add<Level020Keyboard>(trigger).telescopeCollider = tele.GetComponent<Collider2D>();
+            Obj<Level020Keyboard>(root, "Trigger", 2, 0).telescopeCollider = tele.GetComponent<Collider2D>();
             Kit.Play(root, 20);
 
-            Kit.Tap(Kit.Live<Level020Telescope>("Telescope"));
-            Assert.True(Kit.Live<Transform>("Outside").gameObject.activeSelf);
-            Kit.Tap(Kit.Live<Level020CloseButton>("Close"));
-            Assert.False(Kit.Live<Transform>("Outside").gameObject.activeSelf);
+            Tap("Telescope");
+            Assert.True(On("Outside"));
+            Tap("Close");
+            Assert.False(On("Outside"));
             var kb = Kit.Live<Level020Keyboard>("Trigger");
             Kit.Tap(kb);
             Assert.False(kb.GetComponent<Collider2D>().enabled);
             Type("9999");
             Kit.Wait(3);
             Assert.Equal(1, Played("KeyboardError"));
-            Assert.False(ExitOn());
+            Kit.AssertExitClosed();
 
             Type("1234");
             Kit.Wait(0.6f);

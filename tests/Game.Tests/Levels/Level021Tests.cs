@@ -2,7 +2,7 @@ using Game.Levels.Level021;
 using Game.Managers;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -34,14 +34,14 @@ namespace Game.Tests
             live.ShowPuzzle();
             Kit.Wait(1.1f);
             var c0 = live.circles[0];
-            Turn(c0.gameObject, 0, -30);
+            Kit.Turn(c0.gameObject, 0, -30);
             Kit.Wait(0.6f);
             Assert.Equal(30f, c0.transform.localEulerAngles.z, 2);
 
-            Turn(c0.gameObject, 0, -30);
+            Kit.Turn(c0.gameObject, 0, -30);
             Kit.Wait(0.6f);
             Assert.True(c0.GetComponent<Collider2D>().enabled);
-            Turn(live.circles[1].gameObject, 0, 40);
+            Kit.Turn(live.circles[1].gameObject, 0, 40);
             Kit.Wait(0.6f);
             Assert.False(c0.GetComponent<Collider2D>().enabled);
             Assert.Same(live.completedSprite, live.frameSpriteRenderer.sprite);

@@ -1,7 +1,7 @@
 using Game.Levels.Level022;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -15,10 +15,7 @@ namespace Game.Tests
             controller.sequence = new Level021Button[3];
             for (int i = 0; i < 4; i++)
             {
-                var go = Kit.Child(root, "Button" + i, i - 2, 0);
-                Kit.Box(go);
-                Renderer(go);
-                var b = Kit.Add<Level021Button>(go);
+                var b = Drawn<Level021Button>(root, "Button" + i, i - 2, 0);
                 b.colorOn = Color.green;
                 b.colorOff = Color.red;
                 b.controller = controller;
@@ -32,7 +29,7 @@ namespace Game.Tests
             var b0 = Kit.Live<Level021Button>("Button2");
             Kit.Tap(b0);
             Assert.False(b0.GetComponent<Collider2D>().enabled);
-            Kit.Tap(Kit.Live<Level021Button>("Button3"));
+            Tap("Button3");
             Assert.Equal(1, Played("Error"));
             Assert.True(b0.GetComponent<Collider2D>().enabled);
             Assert.Equal(Color.red, b0.GetComponent<SpriteRenderer>().color);

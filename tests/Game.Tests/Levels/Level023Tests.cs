@@ -35,7 +35,7 @@ namespace Game.Tests
             }
             Swap(cells[0], cells[2]);
             Assert.Same(cells[0].transform, Kit.Live<Transform>("Element2").parent);
-            Assert.False(LevelKit001.ExitOn());
+            Kit.AssertExitClosed();
 
             Swap(cells[0], cells[1]);
             Swap(cells[1], cells[2]);

@@ -1,7 +1,6 @@
 using Game.Levels.Level035;
-using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -14,9 +13,7 @@ namespace Game.Tests
             var tip = Kit.Child(root, "Tip", 0, 10);
             Kit.Box(tip, 4, 6);
             Kit.Add<Level035Tip>(tip).shadow = Kit.Child(root, "Shadow", 0, -6).transform;
-            var button = Kit.Child(root, "TipButton", 3, -3);
-            Kit.Box(button);
-            Kit.Add<Level035TipButton>(button).tip = tip.GetComponent<Level035Tip>();
+            Obj<Level035TipButton>(root, "TipButton", 3, -3).tip = tip.GetComponent<Level035Tip>();
             Kit.Play(root, 35);
 
             var btn = Kit.Live<Level035TipButton>("TipButton");
@@ -36,7 +33,7 @@ namespace Game.Tests
             Assert.Equal(10f, paper.transform.localPosition.y, 3);
             Kit.Tap(btn);
             Assert.True(paper.gameObject.activeSelf);
-            Assert.False(ExitOn());
+            Kit.AssertExitClosed();
         }
     }
 }

@@ -2,7 +2,7 @@ using Game.Behaviours;
 using Game.Levels.Level036;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -12,10 +12,8 @@ namespace Game.Tests
         public void SlidingTheHolocronChangesItsSymbol()
         {
             var root = Kit.Level(36);
-            var go = Kit.Child(root, "Holocron", 2, -2);
-            Kit.Box(go);
-            var h = Kit.Add<Level036Holocron>(go);
-            h.dragTarget = go.transform;
+            var h = Obj<Level036Holocron>(root, "Holocron", 2, -2);
+            h.dragTarget = h.transform;
             h.dragDirection = DragBehaviour.Direction.Horizontal;
             h.horizontalLimits = new Vector2(-2, 2);
             h.symbolRenderer = Kit.Add<SpriteRenderer>(Kit.Child(root, "Symbol", 0, 2));
@@ -40,7 +38,7 @@ namespace Game.Tests
             Kit.Wait(0.5f);
             Assert.Same(live.symbols[1], live.symbolRenderer.sprite);
             Assert.Equal(0.05f, live.transform.localPosition.x, 3);
-            Assert.False(ExitOn());
+            Kit.AssertExitClosed();
         }
     }
 }

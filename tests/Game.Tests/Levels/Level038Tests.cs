@@ -1,7 +1,7 @@
 using Game.Levels.Level038;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -15,17 +15,15 @@ namespace Game.Tests
             Kit.Box(tileGo).enabled = false;
             Renderer(tileGo);
             Kit.Add<Level038Tile>(tileGo).downSprite = Sprite();
-            var go = Kit.Child(root, "Lens", 0, 1);
-            Kit.Box(go);
-            var lens = Kit.Add<Level038Lens>(go);
-            lens.entity = Entity(root, "LensItem", -3, -3);
+            var lens = Obj<Level038Lens>(root, "Lens", 0, 1);
+            lens.entity = Item(root, "LensItem", -3, -3);
             lens.lensTransform = Kit.Child(root, "LensView").transform;
             lens.lensTransform.gameObject.SetActive(false);
-            lens.rayRenderer = Renderer(Kit.Child(go, "Ray"));
+            lens.rayRenderer = Renderer(Kit.Child(lens.gameObject, "Ray"));
             lens.blackness = Renderer(Kit.Child(root, "Blackness"));
-            lens.fire = Kit.Child(go, "Fire");
+            lens.fire = Kit.Child(lens.gameObject, "Fire");
             lens.fire.SetActive(false);
-            lens.fireEffect = Kit.Child(go, "FireEffect");
+            lens.fireEffect = Kit.Child(lens.gameObject, "FireEffect");
             lens.tileCollider = tileGo.GetComponent<Collider2D>();
             Kit.Play(root, 38);
 

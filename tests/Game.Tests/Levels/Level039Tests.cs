@@ -2,7 +2,7 @@ using Game.Behaviours;
 using Game.Levels.Level039;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {

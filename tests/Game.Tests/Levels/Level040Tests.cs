@@ -2,7 +2,7 @@ using Game.Behaviours;
 using Game.Levels.Level040;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 using D = Game.Levels.Level040.Level040Cell.Direction;
 
 namespace Game.Tests

@@ -1,10 +1,9 @@
-using System.Collections.Generic;
 using Game.Behaviours;
 using Game.Components;
 using Game.Levels.Level041;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -17,30 +16,25 @@ namespace Game.Tests
             var capGo = Kit.Child(root, "Cap", -3, 2);
             Kit.Box(capGo);
             var opened = Kit.Child(root, "OpenedCap", -3, 2);
-            var key = Entity(opened, "Key");
+            var key = Item(opened, "Key");
             opened.SetActive(false);
             Kit.Add<Level041Cap>(capGo).openedCap = opened;
-            var chestGo = Kit.Child(root, "Chest", 0, -2);
-            Kit.Box(chestGo);
-            Renderer(chestGo);
-            var drag = Kit.Add<Level041Chest>(chestGo);
-            drag.dragTarget = chestGo.transform;
+            var drag = Drawn<Level041Chest>(root, "Chest", 0, -2);
+            drag.dragTarget = drag.transform;
             drag.dragDirection = DragBehaviour.Direction.Horizontal;
             drag.horizontalLimits = new Vector2(-2, 3);
-            var chest = Kit.Add<Level041ChestEntity>(chestGo);
-            chest.entities = new List<Entity> { key };
+            var chest = Kit.Add<Level041ChestEntity>(drag.gameObject);
+            chest.entities = Items(key);
             chest.openedSprite = Sprite();
-            chest.ring = Entity(root, "Ring", 0, -2).gameObject;
+            chest.ring = Item(root, "Ring", 0, -2).gameObject;
             chest.ring.SetActive(false);
-            var skull = Kit.Child(root, "Skull", 3, 2);
-            Kit.Box(skull);
-            var s = Kit.Add<Level041Skull>(skull);
-            s.entities = new List<Entity> { chest.ring.GetComponent<Entity>() };
+            var s = Obj<Level041Skull>(root, "Skull", 3, 2);
+            s.entities = Items(chest.ring.GetComponent<Entity>());
             s.chain = Kit.Child(root, "Chain", 3, 0);
             s.chain.SetActive(false);
             Kit.Play(root, 41);
 
-            Kit.Tap(Kit.Live<Level041Cap>("Cap"));
+            Tap("Cap");
             Kit.Wait(0.4f);
             var liveChest = Kit.Live<Level041ChestEntity>("Chest");
             Kit.Tap(liveChest);
@@ -58,7 +52,7 @@ namespace Game.Tests
             Kit.Tap(liveSkull);
             Assert.True(liveSkull.chain.activeSelf);
             Assert.False(liveSkull.GetComponent<Collider2D>().enabled);
-            Assert.False(ExitOn());
+            Kit.AssertExitClosed();
         }
     }
 }

@@ -2,7 +2,7 @@ using Game.Behaviours;
 using Game.Levels.Level042;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit001;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -13,12 +13,10 @@ namespace Game.Tests
         {
             var root = Kit.Level(42);
             Keypad(root, "1234");
-            var boxGo = Kit.Child(root, "Box", -2, -3);
-            Kit.Box(boxGo);
-            var box = Kit.Add<Level042Box>(boxGo);
+            var box = Obj<Level042Box>(root, "Box", -2, -3);
             box.closedPosition = -2;
             box.openedPosition = -1;
-            box.lensEntity = Entity(boxGo, "LensItem");
+            box.lensEntity = Item(box.gameObject, "LensItem");
             box.lensEntity.gameObject.SetActive(false);
             var lensGo = Kit.Child(root, "Lens", 0, 1);
             Kit.Box(lensGo).enabled = false;
@@ -32,12 +30,10 @@ namespace Game.Tests
             var act = Kit.Add<Level042LensActivator>(Kit.Child(root, "Activator"));
             act.lensEntity = box.lensEntity;
             act.lensCollider = lensGo.GetComponent<Collider2D>();
-            var trigger = Kit.Child(root, "Trigger", 3, 0);
-            Kit.Box(trigger);
-            Kit.Add<Level042Keyboard>(trigger).lensEntity = box.lensEntity;
+            Obj<Level042Keyboard>(root, "Trigger", 3, 0).lensEntity = box.lensEntity;
             Kit.Play(root, 42);
 
-            Kit.Tap(Kit.Live<Level042Box>("Box"));
+            Tap("Box");
             Kit.Wait(0.4f);
             var cell = Take("LensItem");
             var liveLens = Kit.Live<Level042Lens>("Lens");
@@ -51,7 +47,7 @@ namespace Game.Tests
             Type("9999");
             Kit.Wait(3);
             Assert.Equal(1, Played("KeyboardError"));
-            Assert.False(ExitOn());
+            Kit.AssertExitClosed();
             Type("1234");
             Kit.Wait(0.6f);
             Assert.Null(cell.GetEntity());

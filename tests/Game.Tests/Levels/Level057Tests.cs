@@ -1,7 +1,7 @@
 using Game.Levels.Level057;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -11,17 +11,17 @@ namespace Game.Tests
         public void SwapAndRotateTilesCompletesThePicture()
         {
             var root = Kit.Level(57);
-            var picture = Sr<Level057Picture>(root, "Picture", -2, 3);
+            var picture = Drawn<Level057Picture>(root, "Picture", -2, 3);
             var ctrl = Kit.Add<Level057Controller>(Kit.Child(root, "Ctrl", 10, 0));
             picture.controller = ctrl;
             ctrl.pictureRenderer = picture.GetComponent<SpriteRenderer>();
-            ctrl.completedPictureSprite = Spr("Done");
+            ctrl.completedPictureSprite = Sprite("Done");
             var shadow = Kit.Add<SpriteRenderer>(Off(Kit.Child(root, "Shadow")));
             ctrl.cells = new Level057Cell[4];
             for (int i = 0; i < 4; i++)
             {
-                var c = ctrl.cells[i] = Sr<Level057Cell>(ctrl.gameObject, "Cell" + i, i % 2, i / 2);
-                c.GetComponent<SpriteRenderer>().sprite = c._requiredSprite = Spr("Tile" + i);
+                var c = ctrl.cells[i] = Drawn<Level057Cell>(ctrl.gameObject, "Cell" + i, i % 2, i / 2);
+                c.GetComponent<SpriteRenderer>().sprite = c._requiredSprite = Sprite("Tile" + i);
                 c.shadowRenderer = shadow;
                 c.controller = ctrl;
             }

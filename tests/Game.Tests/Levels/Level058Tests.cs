@@ -3,7 +3,7 @@ using Game.Components;
 using Game.Levels.Level058;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -31,7 +31,7 @@ namespace Game.Tests
             chain.openedChest = Off(opened);
             chain.chestCollider = chest.GetComponent<Collider2D>();
             chain.enabled = chain.GetComponent<Collider2D>().enabled = false;
-            var lockKey = Sr<Level058ChestLockKey>(root, "Lock", -2, -3.5f);
+            var lockKey = Drawn<Level058ChestLockKey>(root, "Lock", -2, -3.5f);
             lockKey.entities = Items(key);
             lockKey.chainCollider = chain.GetComponent<Collider2D>();
             lockKey.chainBehaviour = chain;

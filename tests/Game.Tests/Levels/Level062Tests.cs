@@ -2,7 +2,7 @@ using Game.Behaviours;
 using Game.Levels.Level062;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -14,7 +14,7 @@ namespace Game.Tests
             var root = Kit.Level(62);
             var ctrl = Kit.Add<Level062Controller>(Kit.Child(root, "Ctrl", 5, 0));
             ctrl.partsDelta = new[] { Vector3.zero, Vector3.right };
-            ctrl.codeFrame = Spr("Code");
+            ctrl.codeFrame = Sprite("Code");
             ctrl.frameRanderer = Obj<SpriteRenderer>(root, "Frame", 0, 3);
             ctrl.frameCollider = ctrl.frameRanderer.GetComponent<Collider2D>();
             ctrl.keyboardCollider = Kit.Box(Kit.Child(root, "Keypad", 2, 3));

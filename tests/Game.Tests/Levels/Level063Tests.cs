@@ -2,7 +2,7 @@ using Game.Behaviours;
 using Game.Levels.Level063;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -12,7 +12,7 @@ namespace Game.Tests
         public void SweepingWithTheBroomClearsTheWeb()
         {
             var root = Kit.Level(63);
-            var web = Sr<Level063Webr>(root, "Web", 0, 1);
+            var web = Drawn<Level063Webr>(root, "Web", 0, 1);
             web.GetComponent<Collider2D>().enabled = false;
             web.broomShadow = Kit.Child(root, "Shadow", 2, -2);
             web.dragTarget = Kit.Child(root, "Cursor").transform;

@@ -2,9 +2,8 @@ using Game.Behaviours;
 using Game.Components;
 using Game.Levels.Level064;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -42,27 +41,18 @@ namespace Game.Tests
             door.stand = Kit.Child(root, "Stand", 0, -2).transform;
             door.keyEntity = key;
             door.entities = Items(key);
-            var pad = Kit.Prefab("Keypad");
-            var keyboard = Kit.Add<KeyboardController>(pad);
-            keyboard.textMesh = Kit.Add<TextMesh>(pad);
-            foreach (char c in "482")
-            {
-                var k = Obj<KeyboardButton>(pad, "Key" + c, c - '4', -1);
-                k.controller = keyboard;
-                k.chr = c.ToString();
-            }
             var loader = Kit.Add<KeyboardLoader>(Kit.Child(root, "Loader"));
-            loader.prefab = pad;
+            loader.prefab = Keypad(Kit.Prefab("Pad"), null).gameObject;
             loader.validPassword = "482";
             Kit.Play(root, 64);
 
             Kit.Tap(Live("Btn"));
-            Turn(Live("Handle"), 140);
+            Kit.Turn(Live("Handle"), 0, 140);
             Kit.Tap(Live("Pad"));
             Kit.Wait(1);
             foreach (char c in "482")
             {
-                Taps("Key" + c, 1, 0.3f);
+                Tap("Key" + c, 1, 0.3f);
             }
             Kit.Wait(0.3f);
             Assert.True(Live("Lamp2").activeSelf && !Live("Lamp3").activeSelf);
@@ -79,18 +69,6 @@ namespace Game.Tests
             Use(1, "Door");
             Kit.Wait(1.1f);
             Kit.AssertCompleted(64);
-        }
-
-        private static void Turn(GameObject go, int degrees)
-        {
-            var c = go.transform.position;
-            EventSystem.Press(go, Camera.main.WorldToScreenPoint(c + Vector3.right));
-            for (int a = 20; a <= degrees; a += 20)
-            {
-                var p = c + new Vector3(Mathf.Cos(a * Mathf.Deg2Rad), Mathf.Sin(a * Mathf.Deg2Rad));
-                EventSystem.Drag(go, Camera.main.WorldToScreenPoint(p));
-            }
-            EventSystem.Release(go, Camera.main.WorldToScreenPoint(c));
         }
     }
 }

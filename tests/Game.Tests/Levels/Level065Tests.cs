@@ -1,7 +1,7 @@
 using Game.Levels.Level065;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 using Dir = Game.Levels.Level065.Level065Cell.Direction;
 
 namespace Game.Tests
@@ -25,7 +25,7 @@ namespace Game.Tests
             var c = new Level065Cell[3];
             for (int i = 0; i < 3; i++)
             {
-                c[i] = Sr<Level065Cell>(ctrl.cellsHandlerTransform.gameObject, "C" + i, i - 1, 0);
+                c[i] = Drawn<Level065Cell>(ctrl.cellsHandlerTransform.gameObject, "C" + i, i - 1, 0);
                 c[i].controller = ctrl;
                 c[i].GetComponent<SpriteRenderer>().color = Color.clear;
             }

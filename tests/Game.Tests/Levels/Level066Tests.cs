@@ -1,7 +1,7 @@
 using Game.Levels.Level066;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -11,8 +11,8 @@ namespace Game.Tests
         public void NailsFromTheBoxBuildTheBridge()
         {
             var root = Kit.Level(66);
-            var box = Sr<Level066Box>(root, "Box", -1, -2);
-            box.brokenBoxSprite = Spr("Broken");
+            var box = Drawn<Level066Box>(root, "Box", -1, -2);
+            box.brokenBoxSprite = Sprite("Broken");
             box.entities = Items(Item(root, "Hammer", 2, 3));
             box.nails = Item(root, "Nails", -1, -2);
             Off(box.nails.gameObject);

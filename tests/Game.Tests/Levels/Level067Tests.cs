@@ -1,6 +1,6 @@
 using Game.Levels.Level067;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -11,13 +11,13 @@ namespace Game.Tests
         {
             var root = Kit.Level(67);
             var mini = Kit.Add<Level067Minigame>(Kit.Child(root, "Mini"));
-            mini.availableSprite = Spr("Free");
-            mini.usedSprite = Spr("Used");
+            mini.availableSprite = Sprite("Free");
+            mini.usedSprite = Sprite("Used");
             var c = mini.cells = new Level067Cell[25];
             var values = "3+4-2=56";
             for (int i = 0; i < 25; i++)
             {
-                c[i] = Sr<Level067Cell>(mini.gameObject, "C" + i, i % 5 - 2, 2 - i / 5);
+                c[i] = Drawn<Level067Cell>(mini.gameObject, "C" + i, i % 5 - 2, 2 - i / 5);
                 c[i].controller = mini;
                 c[i].value = i < 8 ? values[i].ToString() : "0";
                 c[i].linkedCells = new Level067Cell[0];
@@ -35,13 +35,13 @@ namespace Game.Tests
             var live = Kit.Live<Level067Minigame>("Mini");
             foreach (int i in new[] { 0, 1, 2, 3, 4, 5, 7 })
             {
-                Taps("C" + i, 1, 0.1f);
+                Tap("C" + i, 1, 0.1f);
             }
             Assert.False(live.cells[7].IsUsed());
             Assert.True(live.enabled);
             for (int i = 0; i < 7; i++)
             {
-                Taps("C" + i, 1, 0.1f);
+                Tap("C" + i, 1, 0.1f);
             }
             Assert.False(live.enabled);
             Kit.Wait(3.1f);

@@ -1,7 +1,7 @@
 using Game.Components;
 using Game.Levels.Level068;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -13,12 +13,12 @@ namespace Game.Tests
             var root = Kit.Level(68);
             var mini = Kit.Add<Level068Minigame>(Kit.Child(root, "Mini", 10, 0));
             mini.horseFigureTransform = Off(Kit.Child(mini.gameObject, "Horse")).transform;
-            mini.activeSprite = Spr("Active");
-            mini.availableSprite = Spr("Free");
+            mini.activeSprite = Sprite("Active");
+            mini.availableSprite = Sprite("Free");
             mini.cells = new Level068Cell[25];
             for (int i = 0; i < 25; i++)
             {
-                var c = mini.cells[i] = Sr<Level068Cell>(mini.gameObject, "C" + i, i % 5 - 2, 2 - i / 5);
+                var c = mini.cells[i] = Drawn<Level068Cell>(mini.gameObject, "C" + i, i % 5 - 2, 2 - i / 5);
                 c.id = i;
                 c.controller = mini;
             }

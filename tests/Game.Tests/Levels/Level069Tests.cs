@@ -1,7 +1,6 @@
 using Game.Levels.Level069;
-using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {

@@ -1,7 +1,7 @@
 using Game.Levels.Level070;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -33,9 +33,9 @@ namespace Game.Tests
             Assert.Equal(2, Mathf.Abs(b.localPosition.x - b0.x) + Mathf.Abs(b.localPosition.y - b0.y), 0.05);
             Assert.True(Vector3.Distance(t0, t.localPosition) > 0.5f);
             Kit.Wait(2);
-            Near(t0, t.localPosition);
+            Near(t0, t.localPosition, 0.05f);
             Kit.Wait(1);
-            Near(b0, b.localPosition);
+            Near(b0, b.localPosition, 0.05f);
         }
     }
 }

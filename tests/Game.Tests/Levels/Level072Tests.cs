@@ -1,7 +1,7 @@
 using Game.Levels.Level072;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {

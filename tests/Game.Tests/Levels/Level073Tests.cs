@@ -1,9 +1,8 @@
-using System.Collections.Generic;
 using Game.Components;
 using Game.Levels.Level073;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -15,7 +14,7 @@ namespace Game.Tests
             GameObject root = Kit.Level(73);
             Entity flute = Item(root, "Flute", -2);
             Level073Basket b = Obj<Level073Basket>(root, "Basket", 1);
-            b.entities = new List<Entity> { flute };
+            b.entities = Items(flute);
             b.removeEntityOnUse = true;
             b.snake = Kit.Child(root, "Snake");
             b.basket = Kit.Child(root, "Closed");
@@ -27,7 +26,7 @@ namespace Game.Tests
             Kit.Wait(1.2f);
             Assert.True(b.snake.activeSelf);
             Assert.Equal(0, b.transform.localEulerAngles.z, 0.01);
-            Select("Flute");
+            Take("Flute");
             Kit.Tap(b);
             Kit.Wait(1.2f);
             Assert.False(b.snake.activeSelf);

@@ -1,7 +1,7 @@
 using Game.Levels.Level074;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -29,7 +29,7 @@ namespace Game.Tests
             Assert.NotEqual(Vector3.zero, board.localPosition);
             Kit.Wait(0.6f);
             Assert.Equal(Vector3.zero, board.localPosition);
-            Assert.False(ExitOpen());
+            Kit.AssertExitClosed();
             Tap("Handle1", 1, 0.4f);
             Tap("Handle0", 1, 0.4f);
             Tap("Handle2", 1, 0.4f);

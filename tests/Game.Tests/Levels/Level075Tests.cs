@@ -1,7 +1,7 @@
 using Game.Levels.Level075;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 using Size = Game.Levels.Level075.Level075Gear.Size;
 
 namespace Game.Tests
@@ -22,14 +22,14 @@ namespace Game.Tests
 
             Level075Stick small = Kit.Live<Level075Stick>("StickS");
             Vector3 s = small.transform.position, m = Kit.Live<Transform>("StickM").position;
-            Kit.Drag(Kit.Live<Transform>("SrcM").gameObject, s + Vector3.down);
+            Kit.Drag(Live("SrcM"), s + Vector3.down);
             Assert.False(small.Free());
             Assert.False(small.Valid());
             Kit.Tap(small);
             Kit.Wait(0.3f);
             Assert.True(small.Free());
-            Kit.Drag(Kit.Live<Transform>("SrcS").gameObject, s + Vector3.down);
-            Kit.Drag(Kit.Live<Transform>("SrcM").gameObject, m + Vector3.down);
+            Kit.Drag(Live("SrcS"), s + Vector3.down);
+            Kit.Drag(Live("SrcM"), m + Vector3.down);
             Assert.True(Kit.Live<Level075Controller>("Gears").activated);
             Kit.Wait(3.1f);
             Kit.AssertCompleted(75);

@@ -1,7 +1,7 @@
 using Game.Levels.Level077;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -24,7 +24,7 @@ namespace Game.Tests
 
             Tap("Weight0", 3, 0.6f);
             Assert.Equal(-1.61f - 3 * 0.66f, Kit.Live<Transform>("Weight0").localPosition.y, 0.01);
-            Assert.False(ExitOpen());
+            Kit.AssertExitClosed();
             Tap("Weight0", 3, 0.6f);
             Tap("Weight2", 1, 0.6f);
             Kit.AssertCompleted(77);

@@ -1,7 +1,7 @@
 using Game.Levels.Level079;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -15,8 +15,7 @@ namespace Game.Tests
             c.levelTransform = c.transform;
             c.sequence = new[] { 2, 0, 1 };
             c.sprites2Fade = new[] { Kit.Add<SpriteRenderer>(Kit.Child(root, "Door")) };
-            c.ball = Obj<Level079Ball>(root, "Ball", -1);
-            Kit.Add<SpriteRenderer>(c.ball.gameObject);
+            c.ball = Drawn<Level079Ball>(root, "Ball", -1);
             c.ball.colors = new[] { Color.red, Color.green, Color.blue };
             Obj<Level079Lever>(root, "Lever", 1, 1.132f).controller = c;
             c.dirtBehaviour = Obj<Level079Dirt>(root, "Dirt", 0, 2);

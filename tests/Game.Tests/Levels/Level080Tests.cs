@@ -1,7 +1,7 @@
 using Game.Levels.Level080;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -20,8 +20,8 @@ namespace Game.Tests
             c.cells = new Level080Cell[4];
             for (int i = 0; i < 4; i++)
             {
-                c.cells[i] = Obj<Level080Cell>(c.gameObject, "Cell" + i, i - 2);
-                Kit.Add<SpriteRenderer>(c.cells[i].gameObject).color = new Color(1, 1, 1, 0);
+                c.cells[i] = Drawn<Level080Cell>(c.gameObject, "Cell" + i, i - 2);
+                c.cells[i].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
                 c.cells[i].controller = c;
             }
             for (int i = 0; i < 4; i++)

@@ -1,9 +1,8 @@
-using System.Collections.Generic;
 using Game.Components;
 using Game.Levels.Level081;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -15,7 +14,7 @@ namespace Game.Tests
             GameObject root = Kit.Level(81);
             Entity lever = Item(root, "Lever", -2);
             Level081Handler h = Obj<Level081Handler>(root, "Handler", 1);
-            h.entities = new List<Entity> { lever };
+            h.entities = Items(lever);
             h.removeEntityOnUse = true;
             h.animator = Kit.Add<Animator>(h.gameObject);
             h.spearsLeft = Kit.Child(root, "SpearsLeft", -0.1f).transform;
@@ -28,7 +27,7 @@ namespace Game.Tests
             Kit.Tap(h);
             Kit.Wait(0.1f);
             Assert.Empty(h.animator.triggers);
-            Select("Lever");
+            Take("Lever");
             Kit.Tap(h);
             Assert.Equal(new[] { "Activate" }, h.animator.triggers);
             h.PlayLeverSound();

@@ -1,7 +1,7 @@
 using Game.Levels.Level082;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -17,8 +17,8 @@ namespace Game.Tests
             w.sequence = new byte[] { 0, 1, 0 };
             Kit.Play(root, 82);
 
-            GameObject wheel = Kit.Live<Transform>("Wheel").gameObject;
-            Arc(wheel, -90);
+            GameObject wheel = Live("Wheel");
+            Kit.Turn(wheel, 0, -90);
             Kit.Wait(0.7f);
             Assert.False(wheel.GetComponent<Collider2D>().enabled);
             Kit.Wait(1);
@@ -26,7 +26,7 @@ namespace Game.Tests
             float[] turns = { 90, -90, 90 };
             foreach (float a in turns)
             {
-                Arc(wheel, a);
+                Kit.Turn(wheel, 0, a);
                 Kit.Wait(0.7f);
             }
             Kit.AssertCompleted(82);

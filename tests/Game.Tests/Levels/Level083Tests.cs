@@ -30,7 +30,7 @@ namespace Game.Tests
             Kit.Wait(0.7f);
             Assert.Equal(10, tip.transform.localPosition.x, 0.001);
             Assert.False(tip.gameObject.activeSelf);
-            Assert.False(LevelKit070.ExitOpen());
+            Kit.AssertExitClosed();
         }
     }
 }

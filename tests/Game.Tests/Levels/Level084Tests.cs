@@ -1,7 +1,7 @@
 using Game.Levels.Level084;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -45,8 +45,7 @@ namespace Game.Tests
 
         static void Control(Level084Controller c, string name, Level084Bottle src, Level084Bottle dst)
         {
-            Level084Control k = Obj<Level084Control>(c.gameObject, name, name[0] - 'B', -1);
-            Kit.Add<SpriteRenderer>(k.gameObject);
+            Level084Control k = Drawn<Level084Control>(c.gameObject, name, name[0] - 'B', -1);
             k.bottleSrc = src;
             k.bottleDst = dst;
             k.controller = c;

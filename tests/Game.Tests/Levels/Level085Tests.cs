@@ -1,7 +1,7 @@
 using Game.Levels.Level085;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -16,8 +16,7 @@ namespace Game.Tests
             c.tip = Kit.Child(root, "Tip").transform;
             for (int i = 0; i < 25; i++)
             {
-                Level085Cell cell = Obj<Level085Cell>(c.gameObject, "Tile" + i, i % 5 - 2, i / 5 - 2);
-                Kit.Add<SpriteRenderer>(cell.gameObject);
+                Level085Cell cell = Drawn<Level085Cell>(c.gameObject, "Tile" + i, i % 5 - 2, i / 5 - 2);
                 cell.controller = c;
                 cell.requiredID = i % 6 == 0 ? 1 : 0;
             }

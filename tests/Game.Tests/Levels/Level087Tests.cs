@@ -1,9 +1,8 @@
-using System.Collections.Generic;
 using Game.Components;
 using Game.Levels.Level087;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -25,19 +24,19 @@ namespace Game.Tests
                     Level087Nut n = Obj<Level087Nut>(b.gameObject, "Nut" + (2 * i + j), j - 0.5f);
                     n.baffle = b;
                     n.transformTarget = n.transform;
-                    n.entities = new List<Entity> { spanner };
+                    n.entities = Items(spanner);
                 }
             }
             Kit.Play(root, 87);
 
             Tap("Nut0");
-            Select("Spanner");
-            Assert.True(Kit.Live<Transform>("Nut0").gameObject.activeSelf);
+            Take("Spanner");
+            Assert.True(On("Nut0"));
             Assert.Equal(0, Kit.Live<Transform>("Nut0").eulerAngles.z, 0.01);
             for (int i = 0; i < 6; i++)
                 Tap("Nut" + i);
             Kit.Wait(1.1f);
-            Assert.False(ExitOpen());
+            Kit.AssertExitClosed();
             Kit.Wait(1.1f);
             Kit.AssertCompleted(87);
         }

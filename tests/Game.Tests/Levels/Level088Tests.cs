@@ -1,9 +1,8 @@
-using System.Collections.Generic;
 using Game.Components;
 using Game.Levels.Level088;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -16,7 +15,7 @@ namespace Game.Tests
             Entity gun = Item(root, "Revolver", -3);
             GameObject pivot = Kit.Add<Level088Blade>(Kit.Child(root, "Pivot", 0, 3)).gameObject;
             Level088Target t = Obj<Level088Target>(root, "Target", 1, 2);
-            t.entities = new List<Entity> { gun };
+            t.entities = Items(gun);
             t.removeEntityOnUse = true;
             t.bladeTransform = Kit.Child(pivot, "Blade", 0, -1).transform;
             t.revolverTransform = Kit.Child(root, "Gun").transform;
@@ -31,7 +30,7 @@ namespace Game.Tests
 
             bridge = Kit.Live<Level088Bridge>("Bridge");
             Kit.Tap(bridge);
-            Select("Revolver");
+            Take("Revolver");
             Assert.Equal(new Vector3(1, -1, 0), bridge.transform.localPosition);
             Tap("Target", 1, 2.8f);
             Assert.True(bridge.GetComponent<Collider2D>().enabled);

@@ -1,7 +1,7 @@
 using Game.Levels.Level089;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 using Dir = Game.Levels.Level089.Level089Cell.Direction;
 
 namespace Game.Tests

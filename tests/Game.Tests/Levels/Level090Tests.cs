@@ -1,7 +1,7 @@
 using Game.Levels.Level090;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -17,8 +17,7 @@ namespace Game.Tests
             c.planets = new Level090Planet[2];
             for (int i = 0; i < 2; i++)
             {
-                Level090Planet p = c.planets[i] = Obj<Level090Planet>(c.gameObject, "Planet" + i);
-                Kit.Add<SpriteRenderer>(p.gameObject);
+                Level090Planet p = c.planets[i] = Drawn<Level090Planet>(c.gameObject, "Planet" + i);
                 p.controller = c;
                 p.positions = new Transform[3];
                 for (int j = 0; j < 3; j++)

@@ -1,7 +1,7 @@
 using Game.Levels.Level092;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -13,7 +13,7 @@ namespace Game.Tests
             var root = Kit.Level(92);
             var ctrl = Kit.Add<Level092Controller>(Off(Kit.Child(root, "Panel")));
             ctrl.normalIcons = ctrl.selectedIcons = new Level092Controller.IconData[0];
-            ctrl.activatedCell = Spr("On");
+            ctrl.activatedCell = Sprite("On");
             ctrl.buttonCollider = Kit.Box(Kit.Child(root, "Button", 3, 3));
             for (int i = 0; i < 27; i++)
             {
@@ -22,7 +22,7 @@ namespace Game.Tests
                     Kit.Child(ctrl.gameObject, "Extra" + i);
                     continue;
                 }
-                var c = Sr<Level092Cell>(ctrl.gameObject, "C" + i, i % 5, -i / 5);
+                var c = Drawn<Level092Cell>(ctrl.gameObject, "C" + i, i % 5, -i / 5);
                 c.controller = ctrl;
                 c.iconRenderer = Kit.Add<SpriteRenderer>(Kit.Child(c.gameObject, "Icon"));
                 c.type = (Level092Controller.IconType)((i % 5 + i / 5 + (i < 2 ? 1 - 2 * i : 0)) % 5);
@@ -40,7 +40,7 @@ namespace Game.Tests
             Assert.False(c0.Activated());
 
             Kit.Tap(c0);
-            Kit.Tap(Kit.Live<Level092Cell>("C1"));
+            Tap("C1");
             Assert.True(c0.Activated());
             Kit.Wait(2);
             Kit.AssertCompleted(92);

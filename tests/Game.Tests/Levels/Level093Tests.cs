@@ -1,7 +1,7 @@
 using Game.Levels.Level093;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 using F = Game.Levels.Level093.Level093FiguresController;
 
 namespace Game.Tests
@@ -12,7 +12,7 @@ namespace Game.Tests
         public void FiguresWeighingTwelveBalanceTheScale()
         {
             var root = Kit.Level(93);
-            var w = Sr<Level093Weigher>(root, "Weigher");
+            var w = Drawn<Level093Weigher>(root, "Weigher");
             var figs = Kit.Add<F>(Kit.Child(root, "Figures"));
             figs.figuresCacheTransform = Kit.Child(figs.gameObject, "Cache").transform;
             figs.figurePrefab = Kit.Add<Level093Figure>(Kit.Add<SpriteRenderer>(Kit.Prefab("Figure")).gameObject);
@@ -22,7 +22,7 @@ namespace Game.Tests
             for (int i = 0; i < 4; i++)
             {
                 var type = (F.FigureType)i;
-                figs.data[i] = new F.FigureData { type = type, view = Spr(type.ToString()), weight = new[] { 4, 3, 5, 8 }[i] };
+                figs.data[i] = new F.FigureData { type = type, view = Sprite(type.ToString()), weight = new[] { 4, 3, 5, 8 }[i] };
                 var h = Obj<Level093FigureHandler>(root, type.ToString(), i - 2, -3);
                 h.weigher = w;
                 h.controller = figs;

@@ -1,7 +1,7 @@
 using Game.Levels.Level094;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -24,11 +24,11 @@ namespace Game.Tests
                 var c = Obj<Level094Cell>(ctrl.cellsGroupTransform.gameObject, "C" + i, i % 5, -i / 5);
                 c.controller = ctrl;
                 var view = Kit.Add<SpriteRenderer>(Kit.Child(c.gameObject, "View"));
-                view.sprite = Spr("Empty");
+                view.sprite = Sprite("Empty");
                 int k = System.Array.IndexOf(at, i);
                 if (k >= 0)
                 {
-                    view.sprite = Spr(wire[k]);
+                    view.sprite = Sprite(wire[k]);
                     c.contactSide = side[k];
                     ctrl.contacts[k] = Kit.Add<SpriteRenderer>(Off(Kit.Child(ctrl.gameObject, "Lamp" + k)));
                     ctrl.contacts[k].color = new Color(1, 1, 1, 0);

@@ -1,7 +1,7 @@
 using Game.Levels.Level095;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 using L = Game.Levels.Level095.Level095Controller.Link;
 
 namespace Game.Tests

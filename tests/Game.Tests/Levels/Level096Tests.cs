@@ -1,6 +1,6 @@
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit070;
+using static Game.Tests.LevelKit;
 using T = Level096Controller.Type;
 
 namespace Game.Tests

@@ -2,7 +2,7 @@ using Game.Levels.Level097;
 using TMPro;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 using R = Game.Levels.Level097.Level097Arrow.RotationData;
 
 namespace Game.Tests

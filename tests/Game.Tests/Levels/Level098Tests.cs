@@ -1,7 +1,7 @@
 using Game.Levels.Level098;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 using M = Game.Levels.Level098.Level098Minigame;
 
 namespace Game.Tests
@@ -12,7 +12,7 @@ namespace Game.Tests
         public void KeyOpensTheBoxAndSlidingRestoresTheSymbols()
         {
             var root = Kit.Level(98);
-            var box = Sr<Level098Box>(root, "Box", -3, 3);
+            var box = Drawn<Level098Box>(root, "Box", -3, 3);
             box.entities = Items(Item(root, "Key", 3, 3));
             box.openedBoxRenderer = Kit.Add<SpriteRenderer>(Off(Kit.Child(root, "Opened", -3, 3)));
             box.openedBoxRenderer.color = new Color(1, 1, 1, 0);

@@ -1,7 +1,7 @@
 using Game.Levels.Level099;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -37,10 +37,10 @@ namespace Game.Tests
             Assert.Equal(0, view2.color.a);
             Assert.True(Kit.Live<BoxCollider2D>("Tip0").enabled);
 
-            Taps("C0", 1, 0.4f);
-            Taps("C2", 1, 0.4f);
+            Tap("C0", 1, 0.4f);
+            Tap("C2", 1, 0.4f);
             Assert.False(Kit.Live<BoxCollider2D>("Tip0").enabled);
-            Taps("C1", 1, 0.4f);
+            Tap("C1", 1, 0.4f);
             Kit.AssertCompleted(99);
         }
     }

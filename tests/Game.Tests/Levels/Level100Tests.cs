@@ -1,7 +1,7 @@
 using Game.Levels.Level100;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 using D = Game.Levels.Level100.Level100Cell.Direction;
 
 namespace Game.Tests
@@ -25,7 +25,7 @@ namespace Game.Tests
             var cells = new Level100Cell[3];
             for (int i = 0; i < 3; i++)
             {
-                cells[i] = Sr<Level100Cell>(ctrl.cellsHandlerTransform.gameObject, "C" + i, i, 0);
+                cells[i] = Drawn<Level100Cell>(ctrl.cellsHandlerTransform.gameObject, "C" + i, i, 0);
                 cells[i].controller = ctrl;
                 cells[i].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
             }

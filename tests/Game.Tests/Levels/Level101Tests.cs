@@ -3,7 +3,7 @@ using Game.Levels.Level101;
 using TMPro;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit057;
+using static Game.Tests.LevelKit;
 using N = Game.Levels.Level101.Level101MiniGameNode;
 
 namespace Game.Tests

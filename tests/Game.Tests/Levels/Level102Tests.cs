@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Game.Levels.Level102;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit102;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -15,7 +15,7 @@ namespace Game.Tests
             var ctrl = Kit.Add<Level102Controller>(Kit.Child(root, "Ctrl"));
             ctrl.presets = new List<Level102Preset>();
             ctrl.lamps = new List<SpriteRenderer>();
-            ctrl.lampActiveSprite = Spr("Lit");
+            ctrl.lampActiveSprite = Sprite("Lit");
             for (int p = 0; p < 2; p++)
             {
                 var preset = Kit.Add<Level102Preset>(Kit.Child(ctrl.gameObject, "P" + p));
@@ -27,7 +27,7 @@ namespace Game.Tests
                 preset.controller = ctrl;
                 preset.activationRequired = true;
                 ctrl.presets.Add(preset);
-                ctrl.lamps.Add(Sr(root, "Lamp" + p));
+                ctrl.lamps.Add(Renderer(Kit.Child(root, "Lamp" + p)));
                 preset.gameObject.SetActive(p == 0);
             }
             Kit.Play(root, 102);
@@ -35,17 +35,17 @@ namespace Game.Tests
             var t0 = Kit.Live<Level102Cell>("T0");
             Kit.Tap(t0);
             Kit.Wait(0.4f);
-            Assert.Equal("Creak", Sound());
+            Assert.Equal("Creak", LastSound());
             Assert.Equal(0, t0.rotation);
             Assert.False(t0.preset.Locked);
 
-            Kit.Tap(Kit.Live<Level102Cell>("R0"));
+            Tap("R0");
             Kit.Wait(1);
             Assert.True(t0.Activated());
             Assert.Same(ctrl.lampActiveSprite, Kit.Live<SpriteRenderer>("Lamp0").sprite);
             for (int i = 0; i < 2; i++)
             {
-                Kit.Tap(Kit.Live<Level102Cell>("R1"));
+                Tap("R1");
                 Kit.Wait(0.4f);
             }
             Kit.Wait(2.2f);
@@ -54,7 +54,7 @@ namespace Game.Tests
 
         static Level102Cell Cell(Level102Preset preset, string name, bool active, int valid)
         {
-            var c = Obj<Level102Cell>(preset.gameObject, name);
+            var c = Drawn<Level102Cell>(preset.gameObject, name);
             c.active = active;
             c.validRotations = new[] { valid };
             c.linkedCells = new List<Level102Cell>();

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using Game.Levels.Level104;
-using Game.Managers;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit102;
+using static Game.Tests.LevelKit;
 using D = Game.Levels.Level104.Level104Cell.Direction;
 
 namespace Game.Tests
@@ -18,7 +17,7 @@ namespace Game.Tests
             ctrl.buttonCollider = Kit.Box(Kit.Child(root, "Button", 0, -4));
             for (int i = 0; i < 36; i++)
             {
-                var c = Obj<Level104Cell>(ctrl.gameObject, "C" + i, i % 6 - 2.5f, i / 6 - 2.5f);
+                var c = Drawn<Level104Cell>(ctrl.gameObject, "C" + i, i % 6 - 2.5f, i / 6 - 2.5f);
                 c.controller = ctrl;
                 c.configurations = new List<Level104Cell.Configuration> { Conf(D.Top, D.Bottom), Conf(D.Left, D.Right) };
                 c.configurationViews = new List<GameObject> { Kit.Child(c.gameObject, "V0"), Off(Kit.Child(c.gameObject, "V1")) };
@@ -49,7 +48,7 @@ namespace Game.Tests
             Kit.Wait(0.6f);
             Assert.NotSame(before, far.CurrentConfiguration.openedDirections);
             Assert.False(On("Lamp"));
-            Assert.False(GameManager.Instance.GetCurrentLevelController().corridor.enabled);
+            Kit.AssertExitClosed();
 
             foreach (var c in wrong)
             {

@@ -1,7 +1,7 @@
 using Game.Levels.Level106;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit102;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -12,24 +12,24 @@ namespace Game.Tests
         {
             var root = Kit.Level(106);
             var ctrl = Kit.Add<Level106Controller>(Kit.Child(root, "Ctrl"));
-            var key = Obj<Level106Key>(root, "Key", 0, -3);
+            var key = Drawn<Level106Key>(root, "Key", 0, -3);
             key.dragTarget = key.transform;
             key.dragDirection = Level106Key.Direction.Both;
             key.horizontalLimits = key.verticalLimits = new Vector2(-4, 4);
             var mini = Kit.Add<Level106KeyMinigame>(Off(Kit.Child(root, "Mini", 10, 0)));
             mini._keyCollider = key.GetComponent<Collider2D>();
-            Kit.Set(mini, "_parts", new[] { Obj<Level106KeyPart>(mini.gameObject, "Part0", -1.5f), Obj<Level106KeyPart>(mini.gameObject, "Part1", 1.5f) });
+            Kit.Set(mini, "_parts", new[] { Drawn<Level106KeyPart>(mini.gameObject, "Part0", -1.5f), Drawn<Level106KeyPart>(mini.gameObject, "Part1", 1.5f) });
             var codes = new[] { new byte[] { 1, 0 }, new byte[] { 2, 3 } };
             ctrl._locks = new Level106Keyhole[2];
             for (int h = 0; h < 2; h++)
             {
-                var hole = ctrl._locks[h] = Obj<Level106Keyhole>(root, "Hole" + h, h * 4 - 2, 2);
+                var hole = ctrl._locks[h] = Drawn<Level106Keyhole>(root, "Hole" + h, h * 4 - 2, 2);
                 Kit.Set(hole, "_key", mini);
                 Kit.Set(hole, "_requirements", codes[h]);
                 Kit.Set(hole, "_renderers", new[] { hole.GetComponent<SpriteRenderer>() });
                 Kit.Set(hole, "_controller", ctrl);
             }
-            ctrl._sticks = new[] { Sr(root, "Stick") };
+            ctrl._sticks = new[] { Renderer(Kit.Child(root, "Stick")) };
             Kit.Set(key, "_keyMinigame", mini);
             Kit.Set(key, "_holes", ctrl._locks);
             Kit.Play(root, 106);
@@ -38,7 +38,7 @@ namespace Game.Tests
             var at = live.transform.position;
             var holes = Kit.Live<Level106Controller>("Ctrl")._locks;
             Kit.Drag(live.gameObject, holes[0].transform.position);
-            Assert.Equal("Error", Sound());
+            Assert.Equal("Error", LastSound());
             Assert.False(holes[0].Unlocked());
             Assert.Equal(at, live.transform.position);
 
@@ -47,8 +47,8 @@ namespace Game.Tests
             {
                 Kit.Tap(live);
                 Kit.Wait(1.1f);
-                Turn("Part0", turns[h * 2]);
-                Turn("Part1", turns[h * 2 + 1]);
+                Kit.Turn(Live("Part0"), 0, turns[h * 2] * 90);
+                Kit.Turn(Live("Part1"), 0, turns[h * 2 + 1] * 90);
                 Kit.Live<Level106KeyMinigame>("Mini").Hide();
                 Kit.Wait(1.1f);
                 Kit.Drag(live.gameObject, holes[h].transform.position);
@@ -56,17 +56,6 @@ namespace Game.Tests
             }
             Kit.Wait(1.5f);
             Kit.AssertCompleted(106);
-        }
-
-        static void Turn(string name, int quarters)
-        {
-            var part = Kit.Live<Transform>(name);
-            var pts = new Vector3[quarters * 3 + 1];
-            for (int i = 0; i < pts.Length; i++)
-            {
-                pts[i] = part.position + Quaternion.Euler(0, 0, i * 30) * Vector3.right;
-            }
-            Stroke(part.gameObject, true, pts);
         }
     }
 }

@@ -1,10 +1,7 @@
-using System.Collections.Generic;
-using Game.Components;
 using Game.Levels.Level107;
-using Game.Managers;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit102;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -14,15 +11,14 @@ namespace Game.Tests
         public void OpenedWallboxShowsPointsGroupByGroup()
         {
             var root = Kit.Level(107);
-            var tool = Obj<Entity>(root, "Tool", 3, -3);
-            tool.GetComponent<SpriteRenderer>().sprite = Spr("Tool");
-            var box = Obj<Level107Wallbox>(root, "Wallbox", -3, -3);
-            box.entities = new List<Entity> { tool };
-            box._closedRenderer = Sr(box.gameObject, "Closed");
+            var tool = Item(root, "Tool", 3, -3);
+            var box = Drawn<Level107Wallbox>(root, "Wallbox", -3, -3);
+            box.entities = Items(tool);
+            box._closedRenderer = Renderer(Kit.Child(box.gameObject, "Closed"));
             box._openedRenderer = Obj<SpriteRenderer>(Off(Kit.Child(box.gameObject, "Opened")), "Door");
             box._openedRenderer.color = Color.clear;
             (box._openedCollider = box._openedRenderer.GetComponent<Collider2D>()).enabled = false;
-            var mini = Obj<Level107Minigame>(root, "Mini", 10, 0);
+            var mini = Drawn<Level107Minigame>(root, "Mini", 10, 0);
             mini.GetComponent<BoxCollider2D>().size = new Vector2(6, 6);
             mini._buttonCollider = box._openedCollider;
             var beam = Kit.Box(Off(Kit.Child(mini.gameObject, "Radar")), 0.2f, 6);
@@ -37,7 +33,7 @@ namespace Game.Tests
             {
                 var group = mini._groups[g] = Kit.Add<Level107Group>(Kit.Child(mini.gameObject, "G" + g));
                 mini._indicators[g] = Kit.Add<SpriteRenderer>(Off(Kit.Child(mini.gameObject, "I" + g)));
-                var points = new[] { Obj<Level107Point>(group.gameObject, "P" + g + 0, -1, g), Obj<Level107Point>(group.gameObject, "P" + g + 1, 1, g) };
+                var points = new[] { Drawn<Level107Point>(group.gameObject, "P" + g + 0, -1, g), Drawn<Level107Point>(group.gameObject, "P" + g + 1, 1, g) };
                 foreach (var p in points)
                 {
                     p.GetComponent<SpriteRenderer>().color = Color.clear;
@@ -50,10 +46,8 @@ namespace Game.Tests
             Off(mini.gameObject);
             Kit.Play(root, 107);
 
-            Kit.Tap(Kit.Live<Entity>("Tool"));
-            Kit.Wait(2);
-            Kit.Tap(UIManager.Instance.GetInventoryController().cells[0]);
-            Kit.Tap(Kit.Live<Level107Wallbox>("Wallbox"));
+            Take("Tool");
+            Tap("Wallbox");
             Kit.Wait(0.5f);
             Assert.True(On("Door"));
             var live = Kit.Live<Level107Minigame>("Mini");
@@ -73,7 +67,7 @@ namespace Game.Tests
             Kit.Wait(0.3f);
             Kit.Tap(live);
             Kit.Wait(0.3f);
-            Assert.Equal("Error", Sound());
+            Assert.Equal("Error", LastSound());
             Assert.Equal(0, p00.color.a);
             for (int g = 0; g < 2; g++)
             {

@@ -1,7 +1,6 @@
 using Game.Levels.Level108;
-using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit102;
+using static Game.Tests.LevelKit;
 
 namespace Game.Tests
 {
@@ -15,7 +14,7 @@ namespace Game.Tests
             var cells = new Level108Cell[3];
             for (int i = 0; i < 3; i++)
             {
-                cells[i] = Obj<Level108Cell>(mini.gameObject, "C" + i, i - 1, 0);
+                cells[i] = Drawn<Level108Cell>(mini.gameObject, "C" + i, i - 1, 0);
                 Kit.Set(cells[i], "_minigame", mini);
             }
             Kit.Set(cells[0], "_linkedCells", new[] { cells[1] });
@@ -30,7 +29,7 @@ namespace Game.Tests
             var live = Kit.Live<Level108Minigame>("Mini");
             var b = Kit.Live<Level108Cell>("C1");
             Kit.Tap(b);
-            Kit.Tap(Kit.Live<Level108Cell>("C2"));
+            Tap("C2");
             Kit.Wait(0.3f);
             Assert.Equal(Level108Cube.Color.Blue, b.GetColor());
             Assert.False(live.Busy());
@@ -38,7 +37,7 @@ namespace Game.Tests
 
             Kit.Tap(b);
             Kit.Wait(0.3f);
-            Kit.Tap(Kit.Live<Level108Cell>("C0"));
+            Tap("C0");
             Kit.Wait(0.3f);
             Assert.Equal(Level108Cube.Color.Red, b.GetColor());
             Assert.True(On("Check"));

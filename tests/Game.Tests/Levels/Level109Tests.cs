@@ -1,7 +1,7 @@
 using Game.Levels.Level109;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit102;
+using static Game.Tests.LevelKit;
 using L = Game.Levels.Level109.Level109Line.LineColor;
 
 namespace Game.Tests
@@ -15,7 +15,7 @@ namespace Game.Tests
             var mini = Kit.Add<Level109Minigame>(Kit.Child(root, "Mini"));
             Kit.Box(mini.gameObject, 6, 4);
             mini.colors = new[] { Color.blue, Color.white, Color.red };
-            mini.dottedLineRenderer = Sr(mini.gameObject, "Dotted");
+            mini.dottedLineRenderer = Renderer(Kit.Child(mini.gameObject, "Dotted"));
             mini.dottedLineTransform = mini.dottedLineRenderer.transform;
             var dots = new Level109Dot[3];
             for (int i = 0; i < 3; i++)
@@ -34,14 +34,14 @@ namespace Game.Tests
                 d[i] = Kit.Live<Transform>("D" + i).position;
             }
             var line = Kit.Live<Level109Line>("AB");
-            Stroke(board, false, d[0], d[1]);
+            Kit.Stroke(board, false, d[0], d[1]);
             Assert.Equal(L.Blue, line.color);
-            Lift(board);
-            Assert.Equal("Error", Sound());
+            Kit.Lift(board);
+            Assert.Equal("Error", LastSound());
             Assert.Equal(L.White, line.color);
             Assert.Equal(Color.white, line.GetComponent<SpriteRenderer>().color);
 
-            Stroke(board, true, d[0], d[1], d[2], d[1]);
+            Kit.Stroke(board, true, d[0], d[1], d[2], d[1]);
             Assert.Equal(L.Blue, Kit.Live<Level109Line>("BC").color);
             Kit.Wait(1.7f);
             Kit.AssertCompleted(109);
@@ -49,7 +49,7 @@ namespace Game.Tests
 
         static Level109Line Line(Level109Minigame mini, string name, L color)
         {
-            var line = Kit.Add<Level109Line>(Sr(mini.gameObject, name).gameObject);
+            var line = Kit.Add<Level109Line>(Renderer(Kit.Child(mini.gameObject, name)).gameObject);
             line.color = color;
             line.controller = mini;
             return line;

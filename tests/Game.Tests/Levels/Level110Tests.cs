@@ -1,7 +1,7 @@
 using Game.Levels.Level110;
 using UnityEngine;
 using Xunit;
-using static Game.Tests.LevelKit102;
+using static Game.Tests.LevelKit;
 using S = Game.Levels.Level110.Level110Frame.Side;
 
 namespace Game.Tests
@@ -12,8 +12,8 @@ namespace Game.Tests
         public void NestingThePlayerIntoBiggerFramesFillsItsCell()
         {
             var root = Kit.Level(110);
-            var box = Obj<Level110Box>(root, "Box", 0, -3);
-            Kit.Set(box, "closedRenderer", Sr(box.gameObject, "Closed"));
+            var box = Drawn<Level110Box>(root, "Box", 0, -3);
+            Kit.Set(box, "closedRenderer", Renderer(Kit.Child(box.gameObject, "Closed")));
             var opened = Kit.Add<SpriteRenderer>(Off(Kit.Child(box.gameObject, "Opened")));
             opened.color = Color.clear;
             Kit.Set(box, "openedRenderer", opened);
@@ -44,7 +44,7 @@ namespace Game.Tests
             var game = live.minigameController;
             var start = game.playerCell;
             game.Move(0);
-            Assert.Equal("Click", Sound());
+            Assert.Equal("Click", LastSound());
             Assert.Same(start, game.playerCell);
             Assert.Equal(1, start.GetTotalSize());
 
