@@ -93,9 +93,12 @@ public class Level091Element :
                 tempCell2 = tempCell1;
             }
 
-            // The field is cleared first so that SetCell does not empty the cell the first
-            // follower now holds.
-            this.cell = null;
+            // When a follower now holds the old cell, the field is cleared first so that SetCell
+            // does not empty it; a lone tile keeps it, so SetCell frees its old cell.
+            if (connectedElements.Length > 0)
+            {
+                this.cell = null;
+            }
             SetCell(cell);
 
             controller.CheckPuzzle();

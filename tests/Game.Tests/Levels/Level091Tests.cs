@@ -21,6 +21,10 @@ namespace Game.Tests
                 e[i].connectedElements = new Level091Element[0];
             }
             e[0].connectedElements = new[] { e[1], e[2] };
+            Level091Element lone = Obj<Level091Element>(c.gameObject, "Red");
+            lone.controller = c;
+            lone.defaultCellId = 33;
+            lone.connectedElements = new Level091Element[0];
             c.elementsColliders = new[] { e[0].GetComponent<Collider2D>(), e[1].GetComponent<Collider2D>(), e[2].GetComponent<Collider2D>() };
             c.gameObject.SetActive(false);
             Kit.Play(root, 91);
@@ -28,6 +32,15 @@ namespace Game.Tests
             c = Kit.Live<Level091Controller>("Board");
             c.Show();
             Kit.Wait(1);
+            // A lone tile moved one cell frees its old cell and can be moved back.
+            lone = Kit.Live<Level091Element>("Red");
+            Vector3 from = lone.transform.position;
+            Kit.Drag(lone.gameObject, from + new Vector3(-0.35f, 0), 1);
+            Assert.Equal(32, lone.cell.id);
+            Assert.Null(c.cells[33].element);
+            Kit.Drag(lone.gameObject, lone.transform.position + new Vector3(0.35f, 0), 1);
+            Assert.Equal(33, lone.cell.id);
+            Assert.Null(c.cells[32].element);
             Level091Element head = Kit.Live<Level091Element>("Yellow0");
             Vector3 p = head.transform.position;
             Kit.Drag(head.gameObject, p + new Vector3(0.35f, 0), 1);
