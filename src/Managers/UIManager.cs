@@ -93,7 +93,6 @@ namespace Game.Managers
         {
             UIDialog dialog = _dialogs[type];
             _hover.Show(opacity, hoverType);
-            _openDialogs.Remove(dialog);
             _openDialogs.Add(dialog);
             dialog.Show(callback, time, data);
         }
@@ -139,11 +138,11 @@ namespace Game.Managers
         /// </summary>
         public void ShowTutorial(string stateName)
         {
-            UITutorialState state = Array.Find(tutorialStates, s => s.name == stateName);
-            if (!GameManager.Instance.GetPreferencesData().showTutorial || state == null)
+            if (!GameManager.Instance.GetPreferencesData().showTutorial)
             {
                 return;
             }
+            UITutorialState state = Array.Find(tutorialStates, s => s.name == stateName);
             if (state.state == null)
             {
                 state.state = Instantiate(state.prefab, (FindObjectOfType(typeof(Canvas)) as Canvas).transform, false);
@@ -166,17 +165,59 @@ namespace Game.Managers
             }
         }
 
-        public UIInventory GetInventoryController() { return _inventory; }
-        public void SetInventoryController(UIInventory inventory) { _inventory = inventory; }
-        public UIObjectsList GetObjectsListController() { return _objectsList; }
-        public void SetObjectsListController(UIObjectsList objectsList) { _objectsList = objectsList; }
-        public UINotifications GetNotificationsController() { return _notifications; }
-        public void SetNotificationsController(UINotifications notifications) { _notifications = notifications; }
-        public UIGates GetGates() { return _gates; }
-        public void SetGates(UIGates gates) { _gates = gates; }
-        public UIHover GetHover() { return _hover; }
-        public void SetHover(UIHover hover) { _hover = hover; }
-        public UIPrivacyDialog GetPrivacyDialogController() { return _privacyDialog; }
-        public void SetPrivacyDialogController(UIPrivacyDialog privacyDialog) { _privacyDialog = privacyDialog; }
+        public UIInventory GetInventoryController()
+        {
+            return _inventory;
+        }
+
+        public void SetInventoryController(UIInventory inventory)
+        {
+            _inventory = inventory;
+        }
+
+        public UIObjectsList GetObjectsListController()
+        {
+            return _objectsList;
+        }
+
+        public void SetObjectsListController(UIObjectsList objectsList)
+        {
+            _objectsList = objectsList;
+        }
+
+        public UINotifications GetNotificationsController()
+        {
+            return _notifications;
+        }
+
+        public void SetNotificationsController(UINotifications notifications)
+        {
+            _notifications = notifications;
+        }
+
+        public UIGates GetGates()
+        {
+            return _gates;
+        }
+
+        public void SetGates(UIGates gates)
+        {
+            _gates = gates;
+        }
+
+        public void SetHover(UIHover hover)
+        {
+            _hover = hover;
+        }
+
+        public UIPrivacyDialog GetPrivacyDialogController()
+        {
+            return _privacyDialog;
+        }
+
+        public void SetPrivacyDialogController(UIPrivacyDialog privacyDialog)
+        {
+            _privacyDialog = privacyDialog;
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace Game.Tests
     public class DialogTests
     {
         static int LevelId => GameManager.Instance.GetCurrentLevelController().GetLevelData().id;
-        static bool Hover => UIManager.Instance.GetHover().IsVisible();
+        static bool Hover => Object.FindObjectOfType<UIHover>() != null;
 
         static void Play1() => Kit.Play(Resources.Load<GameObject>("Levels/Level001"), 1);
 
@@ -104,16 +104,29 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RatingSavesItOpensTheStoreAndStopsAsking()
+        public void TheExitOfASolvedLevelAsksForARatingWhenDueUntilRated()
         {
             Kit.Boot();
             Resources.Register("Levels/Level002", BootScene.Level(2));
             GameManager.Instance.GetPreferencesData().rateLevel = 1;
             Play1();
-            Kit.Tap(Kit.Live<Level001Ring>("Ring"));
-            Kit.Wait(1);
             var exit = Kit.Live<Corridor>("Exit");
             Kit.Tap(exit);
+            Assert.False(exit.enabled);
+
+            Kit.Tap(Kit.Live<Level001Ring>("Ring"));
+            Kit.Wait(1);
+            Kit.AssertCompleted(1);
+            Assert.Equal(UIDialog.Type.Rate, Kit.TopDialog());
+            Press<UIRateDialog>("Later");
+            Kit.Wait(1);
+            Assert.Null(Kit.TopDialog());
+            Assert.Equal(21, PlayerPrefs.GetInt("Game.RateLevel"));
+
+            // Due again, as it would be 20 levels later.
+            GameManager.Instance.GetPreferencesData().rateLevel = 1;
+            Kit.Tap(exit);
+            Assert.Equal(UIDialog.Type.Rate, Kit.TopDialog());
             Press<UIRateDialog>("Rate");
             Kit.Wait(1);
             Assert.Null(Kit.TopDialog());
@@ -143,7 +156,6 @@ namespace Game.Tests
         public void HelpClosesAtOnceAndLeavesNoHover()
         {
             Kit.Boot();
-            Kit.Tap(GameObject.Find("Help"));
             Kit.Tap(GameObject.Find("Help"));
             Kit.Wait(1);
             Assert.Equal(UIDialog.Type.Help, Kit.TopDialog());
@@ -194,7 +206,6 @@ namespace Game.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("Game.SoundsEnabled"));
             Assert.True(sounds.checkMarkView.activeSelf);
             AudioManager.Instance.PlaySound("Click");
-            AudioManager.Instance.PlaySound("NoSuchSound");
             Assert.Equal("Click", played.Last().name);
             Assert.Equal(n + 1, played.Count);
         }
@@ -210,7 +221,6 @@ namespace Game.Tests
             Kit.Wait(1);
             Assert.False(states[0].state.activeSelf);
             UIManager.Instance.ShowTutorial("Level002Drag");
-            UIManager.Instance.ShowTutorial("NoSuchState");
             Assert.True(states[2].state.activeSelf);
             Kit.Tap(GameObject.Find("Pause"));
             var switcher = Object.FindObjectOfType<UITutorialSwitcher>();

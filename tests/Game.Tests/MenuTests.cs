@@ -1,5 +1,4 @@
 using Example;
-using Game.Components;
 using Game.Levels.Level001;
 using Game.Managers;
 using Game.UI;
@@ -79,29 +78,6 @@ namespace Game.Tests
             Assert.Null(Kit.TopDialog());
             Assert.Equal(1, GameManager.Instance.GetCurrentLevelController().GetLevelData().id);
             Assert.Equal(UIScreen.Type.Game, Kit.CurrentScreen());
-        }
-
-        [Fact]
-        public void TheExitOfASolvedLevelAsksForARatingWhenDueThenGoesOn()
-        {
-            Kit.Boot();
-            Resources.Register("Levels/Level002", BootScene.Level(2));
-            GameManager.Instance.GetPreferencesData().rateLevel = 1;
-            Kit.Play(Resources.Load<GameObject>("Levels/Level001"), 1);
-            var exit = Kit.Live<Corridor>("Exit");
-            Kit.Tap(exit);
-            Assert.False(exit.enabled);
-
-            Kit.Tap(Kit.Live<Level001Ring>("Ring"));
-            Kit.Wait(1);
-            Kit.AssertCompleted(1);
-            Assert.Equal(UIDialog.Type.Rate, Kit.TopDialog());
-            Kit.Tap(GameObject.Find("Later"));
-            Kit.Wait(1);
-            Assert.Equal(21, PlayerPrefs.GetInt("Game.RateLevel"));
-            Kit.Tap(exit);
-            Kit.Wait(1);
-            Assert.Equal(2, GameManager.Instance.GetCurrentLevelController().GetLevelData().id);
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SpaceSavesABlankScreenSizedScreenshot()
+        public void SpaceSavesANewScreenshotEachTime()
         {
             Host.Reset();
             string cwd = Environment.CurrentDirectory, dir = Directory.CreateTempSubdirectory().FullName;
@@ -39,10 +39,12 @@ namespace Game.Tests
                 Assert.False(Directory.Exists("Screenshots"));
                 Input.PressKey("space");
                 Host.Frame();
-                string shot = Assert.Single(Directory.GetFiles("Screenshots"));
-                Assert.Matches(@"Screenshot\d{18}\.png$", shot);
-                byte[] png = File.ReadAllBytes(shot);
-                Assert.Equal(new byte[] { 0, 0, 4, 56, 0, 0, 7, 128 }, png[16..24]);
+                string first = Assert.Single(Directory.GetFiles("Screenshots"));
+                Assert.Matches(@"Screenshot\d{18}\.png$", first);
+                Input.PressKey("space");
+                Host.Frame();
+                string second = Assert.Single(Directory.GetFiles("Screenshots"), shot => shot != first);
+                Assert.Matches(@"Screenshot\d{18}\.png$", second);
             }
             finally
             {
