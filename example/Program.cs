@@ -57,6 +57,8 @@ namespace Example
                 }
                 Print();
             }
+            // Unity writes the preferences when the application quits.
+            PlayerPrefs.Save();
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -94,6 +96,47 @@ namespace Game.Tests
                 Check();
                 Assert.Equal(Code.PrivacyNotChanged, codes[1]);
                 Assert.Equal(0, PlayerPrefs.GetInt(UIPrivacyDialog.PREFERENCES_UPDATED_KEY));
+            });
+        }
+
+        // Starts the example program as a player does, types the commands and returns what its screen printed.
+        static string Start(params string[] commands)
+        {
+            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll"))
+            {
+                RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true
+            };
+            start.Environment["UNITY_WEBREQUEST_HOST_OVERRIDE"] = "privacy.example=" + UnityWebRequest.hostOverrides["privacy.example"];
+            using Process program = Process.Start(start);
+            program.ErrorDataReceived += (sender, line) => { };
+            program.BeginErrorReadLine();
+            program.StandardInput.Write(string.Join("\n", commands) + "\n");
+            program.StandardInput.Close();
+            string screen = program.StandardOutput.ReadToEnd();
+            program.WaitForExit();
+            return screen;
+        }
+
+        [Fact]
+        public void SecondStartKeepsAgreementProgressAndSettingsAndShowsTheUpdatedNoticeOnce()
+        {
+            File.Delete(PlayerPrefs.path);
+            Serve("<html><p>Last updated: 01.02.2024</p></html>", () =>
+            {
+                Start("tap Agree", "wait 1", "tap Gates", "wait 1", "tap Lang", "wait 1", "tap Russian", "tap Continue", "wait 1",
+                    "tap Play", "wait 1", "tap Gates", "wait 1", "tap Pause", "wait 1", "tap Sounds", "tap Continue", "wait 1",
+                    "tap Ring", "wait 1", "tap Exit");
+
+                string second = Start("wait 1", "tap Agree", "wait 1", "tap Gates", "wait 1", "tap Levels", "wait 1", "tap 001", "wait 1",
+                    "tap Gates", "wait 1", "tap Pause", "quit");
+                string[] screens = second.Split('\n');
+                Assert.StartsWith("[Menu] dialogs: PrivacyPolicy", screens[0]);
+                Assert.Contains("The privacy policy has been updated.", screens[1]);
+                Assert.DoesNotContain("Please read the privacy policy", screens[1]);
+                Assert.Contains("Уровень 002 | Пройдено: 1/110", screens[1]);
+                Assert.Contains("Restart level | Sounds | [x] | Show tutorial", screens[^2]);
+
+                Assert.StartsWith("[Menu] dialogs: none", Start());
             });
         }
 

@@ -23,11 +23,21 @@ namespace UnityEngine
         }
     }
 
-    // Kept in memory; Save writes them to the file at path.
+    // Kept in memory, loaded from the file at path when first used (as Unity loads them at start); Save writes them there.
+    // The file lies beside the running program, so the example's and the tests' are apart.
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> _values = new Dictionary<string, object>();
-        public static string path = Path.Combine(Path.GetTempPath(), "playerprefs.txt");
+        public static string path = Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
+        static PlayerPrefs()
+        {
+            if (!File.Exists(path)) return;
+            foreach (string line in File.ReadAllLines(path))
+            {
+                string[] field = line.Split('\t', 3);
+                _values[field[0]] = field[1] == nameof(Int32) ? int.Parse(field[2], CultureInfo.InvariantCulture) : (object)field[2];
+            }
+        }
         public static int GetInt(string key, int defaultValue = 0) => _values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
         public static void SetInt(string key, int value) => _values[key] = value;
         public static string GetString(string key, string defaultValue = "") => _values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
