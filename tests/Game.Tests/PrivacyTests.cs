@@ -108,7 +108,6 @@ namespace Game.Tests
             };
             start.Environment["UNITY_WEBREQUEST_HOST_OVERRIDE"] = "privacy.example=" + UnityWebRequest.hostOverrides["privacy.example"];
             using Process program = Process.Start(start);
-            program.ErrorDataReceived += (sender, line) => { };
             program.BeginErrorReadLine();
             program.StandardInput.Write(string.Join("\n", commands) + "\n");
             program.StandardInput.Close();
