@@ -24,7 +24,7 @@ namespace Game.Tests
             var root = Kit.Level(1);
             for (int i = 6; i >= 0; i--)
             {
-                Item(root, "Item" + i, i - 3).inventoryIconDrawable = UnityEngine.Sprite.Create("Wide", 260, 100);
+                Item(root, "Item" + i, i - 3).inventoryIconDrawable = i == 1 ? UnityEngine.Sprite.Create("Square", 200, 200) : UnityEngine.Sprite.Create("Wide", 260, 100);
             }
             Kit.Play(root, 1);
             var picked = Count<EntityPickedEvent>();
@@ -43,6 +43,7 @@ namespace Game.Tests
             Assert.Equal(1, Played("Pickup"));
 
             Pick("Item1", "Item2", "Item3", "Item4", "Item5", "Item6");
+            Assert.Equal(new Vector2(130, 130), Cell(1).entityIconComponent.rectTransform.sizeDelta);
             Assert.Same(Kit.Live<Entity>("Item5"), Cell(5).GetEntity());
             Assert.True(Kit.Live<Entity>("Item6").gameObject.activeSelf);
         }

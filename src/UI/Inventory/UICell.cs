@@ -72,8 +72,8 @@ namespace Game.UI.Inventory
 			float height	= entity.GetDrawable().rect.height;
 
 			// Fits the longer side into cellSize and keeps the aspect ratio. For example, 260x100
-			// becomes 130x50.
-			if(width > height && width > cellSize)
+			// becomes 130x50, and 200x200 becomes 130x130.
+			if(width >= height && width > cellSize)
 			{
 				height	= (cellSize / width) * height;
 				width	= cellSize;
