@@ -60,6 +60,7 @@ namespace Game.Tests
             Kit.Boot();
             GameManager.Instance.levels[0].Complete();
             GameManager.Instance.levels[1].Open();
+            GameManager.Instance.levels[29].Open();
             Kit.Tap(GameObject.Find("Levels"));
             Kit.Wait(1);
             var buttons = Object.FindObjectsOfType<UILevelButton>();
@@ -69,6 +70,19 @@ namespace Game.Tests
             Assert.False(buttons[1].completedCheckmark.activeSelf);
             Assert.Equal(buttons[1].openedColor, buttons[1].label.color);
             Assert.Equal(buttons[2].closedColor, buttons[2].label.color);
+            // Laid out as in the dialog's list: a row of 100 a level, the container as high as all rows.
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                ((RectTransform)buttons[i].transform).anchoredPosition = new Vector2(0, -100 * i - 50);
+            }
+            var list = (RectTransform)buttons[0].transform.parent;
+            list.sizeDelta = new Vector2(0, 11000);
+            ((RectTransform)list.parent.parent).sizeDelta = new Vector2(0, 1000);
+            Kit.Tap(GameObject.Find("Continue"));
+            Kit.Wait(1);
+            Kit.Tap(GameObject.Find("Levels"));
+            Kit.Wait(1);
+            Assert.Equal(2950 - 500 + 65, list.anchoredPosition.y);
 
             Kit.Tap(buttons[2]);
             Kit.Wait(1);

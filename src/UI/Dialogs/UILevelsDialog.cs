@@ -59,10 +59,9 @@ namespace Game.UI.Dialogs
             // are read.
             yield return new WaitForEndOfFrame();
 
-            // The upper bound sits 215 below the lower one, so whenever it is non-negative Clamp
-            // returns it, and the button ends up offset 150 rather than 65 from half the dialog
-            // height.
-            var yPosition = Mathf.Clamp(-targetButtonTransform.anchoredPosition.y - (transform as RectTransform).sizeDelta.y / 2 + 65, 0, -targetButtonTransform.anchoredPosition.y - (transform as RectTransform).sizeDelta.y / 2 - 150);
+            // Scrolls the button to 65 short of half the dialog height, kept between the top of the
+            // list and the furthest scroll that the container's height allows.
+            var yPosition = Mathf.Clamp(-targetButtonTransform.anchoredPosition.y - (transform as RectTransform).sizeDelta.y / 2 + 65, 0, (levelButtonsContainer as RectTransform).sizeDelta.y - (transform as RectTransform).sizeDelta.y / 2 - 150);
             (levelButtonsContainer as RectTransform).anchoredPosition = new Vector2(0, yPosition);
         }
 
