@@ -38,7 +38,8 @@ namespace Game.Behaviours
                     _isActive = false;
                 }
 
-                _t = 1 - (_duration - _timer) / _duration;
+                // A zero duration puts the object on the destination at once.
+                _t = _duration > 0 ? 1 - (_duration - _timer) / _duration : 1;
 
                 // Cubic Bernstein weights, which always sum to 1. At t = 0.5 they are 0.125,
                 // 0.375, 0.375 and 0.125.

@@ -148,6 +148,9 @@ namespace Game.Tests
             bezier.transform.localPosition = Vector3.zero;
             Host.Frame();
             Assert.Equal(Vector3.zero, bezier.transform.localPosition);
+            bezier.Move(0);
+            Host.Frame();
+            Assert.Equal(new Vector3(4, 0, -1), bezier.transform.localPosition);
         }
 
         [Fact]
