@@ -109,8 +109,7 @@ namespace Game.Components
                 }
                 else
                 {
-                    // Locks input until the error routine finishes. RemoveChar does not check this
-                    // lock.
+                    // Locks input, typing and deleting, until the error routine finishes.
                     _locked = true;
                     
                     EventsManager.Instance.TriggerEvent(_errorEventData);
@@ -134,6 +133,11 @@ namespace Game.Components
         
         public bool RemoveChar()
         {
+            if (_locked)
+            {
+                return false;
+            }
+
             if (_stringBuilder.Length > 0)
             {
                 _stringBuilder.Remove(_stringBuilder.Length - 1, 1);
