@@ -18,6 +18,10 @@ namespace Game.HOG
         {
             gameObject.SetActive(true);
 
+            // A hint shown again starts over: the earlier spin and fades no longer hide it.
+            _transform.DOKill();
+            _spriteRenderer.DOKill();
+
             // The rotation is reset so each 720° spin starts from zero.
             _transform.localEulerAngles = Vector3.zero;
             _transform.position = position;
