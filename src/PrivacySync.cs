@@ -91,7 +91,7 @@ public class PrivacySync : MonoBehaviour
 
 	private IEnumerator LoadContent()
 	{
-		UnityWebRequest request = UnityWebRequest.Get(URL);
+		using UnityWebRequest request = UnityWebRequest.Get(URL);
 		yield return request.SendWebRequest();
 
 		if (request.isNetworkError || request.isHttpError)

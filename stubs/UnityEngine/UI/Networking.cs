@@ -15,7 +15,7 @@ namespace UnityEngine.Networking
         public string text { get; internal set; }
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient _client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
@@ -53,6 +53,11 @@ namespace UnityEngine.Networking
                 }
             }).Wait();
             return new AsyncOperation { isDone = true };
+        }
+
+        // Holds no native buffers here: the answer is read into managed strings.
+        public void Dispose()
+        {
         }
 
         static string Redirect(string url)
