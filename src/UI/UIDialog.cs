@@ -63,14 +63,15 @@ namespace Game.UI {
         public virtual void OnEnable() {}
 
         public virtual void Show(Action callback = null, float time = 0.3f, IDialogData data = null) {
-            // Only tweens targeting the transform are stopped here, so a running slide cannot
-            // fight this one over the position.
+            // A running slide or fade, such as a hide still under way, is stopped here, so it
+            // cannot fight this one or deactivate the dialog when it ends.
             _transform.DOKill();
 
             gameObject.SetActive(true);
 
             switch (animationType) {
                 case AnimationType.Fade: {
+                    _canvasGroup.DOKill();
                     _canvasGroup.DOFade(1, time).OnComplete(() => {
                         if (callback != null) {
                             callback();
