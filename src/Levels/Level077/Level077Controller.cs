@@ -12,6 +12,8 @@ namespace Game.Levels.Level077
 
 		public void Check()
 		{
+			if (!enabled)
+				return;
 			for (int i = 0; i < cylinders.Length; i++)
 				if (!cylinders[i].Valid())
 					return;
@@ -19,6 +21,7 @@ namespace Game.Levels.Level077
 			for (int i = 0; i < cylinders.Length; i++)
 				cylinders[i].Deactivate();
 
+			enabled = false;
 			AudioManager.Instance.PlaySound("Success");
 			AudioManager.Instance.PlaySound("OpenDoors");
 			GameManager.Instance.CompleteLevel();

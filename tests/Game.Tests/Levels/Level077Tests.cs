@@ -25,8 +25,11 @@ namespace Game.Tests
             Tap("Weight0", 3, 0.6f);
             Assert.Equal(-1.61f - 3 * 0.66f, Kit.Live<Transform>("Weight0").localPosition.y, 0.01);
             Kit.AssertExitClosed();
-            Tap("Weight0", 3, 0.6f);
+            Tap("Weight0", 2, 0.6f);
+            // The last two clicks within the half-second move: the level completes once.
+            Tap("Weight0");
             Tap("Weight2", 1, 0.6f);
+            Assert.Equal(1, Played("Success"));
             Kit.AssertCompleted(77);
             Assert.False(Kit.Live<Collider2D>("Weight1").enabled);
         }
