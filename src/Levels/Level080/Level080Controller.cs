@@ -57,11 +57,15 @@ namespace Game.Levels.Level080 {
         /// enabled.
         /// </summary>
         public void Check() {
+            if (!enabled) {
+                return;
+            }
             for (var id = 0; id < cells.Length; id++) {
                 if (!cells[id].Activated()) {
                     return;
                 }
             }
+            enabled = false;
             coverOpened.gameObject.SetActive(false);
             coverCompleted.gameObject.SetActive(true);
             AudioManager.Instance.PlaySound("Success");

@@ -38,9 +38,11 @@ namespace Game.Tests
             Assert.Equal(0, c.cells[0].GetComponent<SpriteRenderer>().color.a);
             Tap("Cell0", 1, 0.3f);
             Tap("Cell1", 1, 0.3f);
-            Tap("Cell3", 1, 0.3f);
+            // The last pair tapped within the 0.2 s highlight: the level completes once.
+            Tap("Cell3");
             Tap("Cell2", 1, 1.4f);
             Assert.True(c.coverCompleted.gameObject.activeSelf);
+            Assert.Equal(1, Played("Success"));
             Kit.AssertCompleted(80);
         }
     }
