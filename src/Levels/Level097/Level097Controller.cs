@@ -51,10 +51,12 @@ namespace Game.Levels.Level097
 
     /// <summary>
     /// Any digit that differs from its required value leaves the puzzle open. On success the arrow
-    /// colliders are disabled so nothing can change mid-exit.
+    /// colliders are disabled so nothing can change mid-exit, and later checks do nothing.
     /// </summary>
     public void Check()
     {
+      if (!this.enabled)
+        return;
       for (int index = 0; index < this.digits.Length; ++index)
       {
         if (this.digits[index].value != this.digits[index].requiredValue)
@@ -62,6 +64,7 @@ namespace Game.Levels.Level097
       }
       for (int index = 0; index < this.arrows.Length; ++index)
         this.arrows[index].GetComponent<Collider2D>().enabled = false;
+      this.enabled = false;
       AudioManager.Instance.PlaySound("Success");
       // The panel waits 1s, slides out to x=10, and only then hides itself and completes the
       // level.

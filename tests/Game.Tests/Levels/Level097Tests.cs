@@ -9,8 +9,11 @@ namespace Game.Tests
 {
     public class Level097Tests
     {
-        [Fact]
-        public void TurningTheArrowSetsTheDigits()
+        // Quick: the two turns within the 0.3 s turn, the level still completes once.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void TurningTheArrowSetsTheDigits(bool quick)
         {
             var root = Kit.Level(97);
             var ctrl = Kit.Add<Level097Controller>(Off(Kit.Child(root, "Panel")));
@@ -32,15 +35,19 @@ namespace Game.Tests
             Assert.Equal("1", d0.text);
 
             Kit.Tap(Live("Arrow"));
-            Kit.Wait(0.4f);
-            Assert.Equal("2", d0.text);
-            Assert.True(Kit.Live<BoxCollider2D>("Arrow").enabled);
+            if (!quick)
+            {
+                Kit.Wait(0.4f);
+                Assert.Equal("2", d0.text);
+                Assert.True(Kit.Live<BoxCollider2D>("Arrow").enabled);
+            }
 
             Kit.Tap(Live("Arrow"));
             Kit.Wait(0.4f);
             Assert.Equal("0", d0.text);
             Assert.Equal(90, Kit.Live<Transform>("Arrow").localEulerAngles.z, 1);
             Kit.Wait(2.1f);
+            Assert.Equal(1, Played("Success"));
             Kit.AssertCompleted(97);
         }
     }
