@@ -18,10 +18,13 @@ namespace Game.Levels.Level076
 
 		public void Check()
 		{
+			if (!enabled)
+				return;
 			for (int i = 0; i < cells.Length; i++)
 				if (!cells[i].Valid())
 					return;
 
+			enabled = false;
 			Hide();
 		}
 

@@ -41,11 +41,13 @@ namespace Game.Tests
             Assert.False(c.cells[1].selection.activeSelf);
             Assert.NotNull(c.cells[0].item);
             Assert.Null(c.cells[2].item);
+            // Both moves within the 0.5 s slide: the level completes once.
             Tap("Cell0");
-            Tap("Cell1", 1, 0.6f);
+            Tap("Cell1");
             Tap("Cell1");
             Tap("Cell2", 1, 1.6f);
             Assert.NotNull(c.cells[2].item);
+            Assert.Equal(1, Played("Success"));
             Kit.AssertCompleted(76);
         }
     }
