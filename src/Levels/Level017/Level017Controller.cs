@@ -12,6 +12,11 @@ namespace Game.Levels.Level017
 
         public void CheckPuzzle()
         {
+            if (!enabled)
+            {
+                return;
+            }
+
             for (int i = 0; i < cells.Length; i++)
             {
                 if (!cells[i].Valid())
@@ -25,6 +30,7 @@ namespace Game.Levels.Level017
                 // Disabling colliders stops further toggles once solved.
                 cells[i].Disable();
             }
+            enabled = false;
             
             AudioManager.Instance.PlaySound("OpenDoors");
             GameManager.Instance.CompleteLevel();
