@@ -40,11 +40,14 @@ namespace Game.Levels.Level074
 				{
 					AudioManager.Instance.PlaySound("Error");
 					_sequenceId = 0;
-					// Input stays disabled until the shake ends.
+					// Presses are ignored until the shake ends; locked, since the handle's punch
+					// enables the controller again before then.
 					enabled = false;
+					locked = true;
 					levelTransform.DOShakePosition(.5f, 0.1f, 10, 90f)
 						.OnComplete(() =>
 						{
+							locked = false;
 							enabled = true;
 						});
 				}
