@@ -13,9 +13,9 @@ namespace Game.Levels.Level064 {
         public Level064Safe safe;
 
         public override void OnRotateEvent() {
-            // localEulerAngles.z is read in the range 0 to 360, so a turn past 100 in either
-            // direction can satisfy this.
-            if(_transform.localEulerAngles.z >= 100) {
+            // The angle is read from limitZeroAngle in the range -180 to 180, so it takes a
+            // counterclockwise turn of 100 degrees or more; a small turn the other way is negative.
+            if(GetNormalizedAngle() >= 100) {
                 enabled = false;
                 safe.ActivateLight();
                 _collider2D.enabled = false;

@@ -32,7 +32,7 @@ namespace Game.Tests
             button.buttons = new GameObject[0];
             var handle = Obj<Level064Handle>(root, "Handle", 2, 0);
             handle.safe = safe;
-            handle.direction = RotateBehaviour.Direction.Counterclockwise;
+            handle.direction = RotateBehaviour.Direction.Any;
             Obj<Level064Keyboard>(root, "Pad", -2, -2).safe = safe;
             var theLock = Obj<Level064Lock>(root, "Lock", 0, 1);
             theLock.safe = safe;
@@ -47,7 +47,10 @@ namespace Game.Tests
             Kit.Play(root, 64);
 
             Kit.Tap(Live("Btn"));
-            Kit.Turn(Live("Handle"), 0, 140);
+            Kit.Turn(Live("Handle"), 0, -10);
+            Assert.False(On("Lamp1"));
+            Kit.Turn(Live("Handle"), -10, 140);
+            Assert.True(On("Lamp1"));
             Kit.Tap(Live("Pad"));
             Kit.Wait(1);
             foreach (char c in "482")
