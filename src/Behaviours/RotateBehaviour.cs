@@ -139,9 +139,9 @@ namespace Game.Behaviours
         {
             _startAngle = _transform.localRotation.eulerAngles.z;
             _pointerDownAngle = GetAngle(eventData.position);
-            // This stores a pointer angle, while OnDrag later overwrites it with rotation angles.
-            // The first newDelta therefore compares two different references.
-            _previousAngle = _pointerDownAngle;
+            // OnDrag compares rotation angles, so the first newDelta is measured from the start
+            // rotation.
+            _previousAngle = _startAngle;
 
             _lastTickAngle = _transform.localRotation.eulerAngles.z;
             
