@@ -83,9 +83,9 @@ namespace Game.Behaviours
                 normalEulers.z = ClampRotation(normalEulers.z, limitMin, limitMax, limitZeroAngle);
             }
             
-            // delta is the step from the current rotation and newDelta the step from the last
-            // pointer angle. Both use the unclamped angle.
-            float delta = Mathf.DeltaAngle(_transform.localRotation.eulerAngles.z, newRotation);
+            // delta is the step from the current rotation to the clamped angle, and newDelta the
+            // step of the unclamped angle since the last drag event.
+            float delta = Mathf.DeltaAngle(_transform.localRotation.eulerAngles.z, normalEulers.z);
             float newDelta = Mathf.DeltaAngle(_previousAngle, newRotation);
             _previousAngle = newRotation;
 
@@ -116,7 +116,7 @@ namespace Game.Behaviours
             }
 
             // Steps of 60 degrees or more are dropped. This stops jumps when the pointer passes
-            // near the centre, or when the clamped angle snaps across the 0/360 seam.
+            // near the centre, or when the clamped angle snaps from one limit to the other.
             if (Mathf.Abs(delta) >= 60f)
             {
                 return;
