@@ -148,15 +148,16 @@ namespace Game.Levels.Level101
                                     controller.OnLinked(this, link.node);
 
                                     // Only a link that touches a Finish node triggers the
-                                    // controller's Check; other links just continue the scan of
-                                    // this node's links.
+                                    // controller's Check. Either way the scan ends here, as the
+                                    // line now grows from the neighbour.
                                     if (type != Type.Finish && link.node.type != Type.Finish)
                                     {
-                                        continue;
+                                        break;
                                     }
                                     else
                                     {
                                         controller.Check();
+                                        break;
                                     }
                                 }
                             }
