@@ -34,8 +34,10 @@ namespace Game.Levels.Level099
           return;
         for (int index = 0; index < this._cells.Length; ++index)
           this._cells[index].TurnOff();
-        // The tip of the solved sequence loses its collider and moves to y=8, out of play.
+        // The tip of the solved sequence loses its collider, its running slide is stopped, and
+        // it moves to y=8, out of play.
         this.tips[this._currentSequenceId].gameObject.GetComponent<Collider2D>().enabled = false;
+        this.tips[this._currentSequenceId].DOKill();
         this.tips[this._currentSequenceId].DOLocalMoveY(8f, 0.4f).SetEase<Tweener>(Ease.InBack);
         ++this._currentSequenceId;
         this._currentCellId = 0;
