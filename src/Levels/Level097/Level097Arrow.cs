@@ -17,7 +17,7 @@ namespace Game.Levels.Level097
       AudioManager.Instance.PlaySound("Tap");
       // Steps the index back and forth across the rotations instead of wrapping: with 4 entries it
       // visits 0,1,2,3,2,1,0,1. The direction flips on reaching either end.
-      _currentRotationId = (int) UnityEngine.Mathf.Repeat((float) (this._currentRotationId + this._deltaRotation), (float) this.rotations.Length);
+      _currentRotationId = (int) UnityEngine.Mathf.Repeat(this._currentRotationId + this._deltaRotation, this.rotations.Length);
       if (this._currentRotationId >= this.rotations.Length - 1 || this._currentRotationId == 0)
         this._deltaRotation *= -1;
       this.UpdateRotation(false);
@@ -26,7 +26,7 @@ namespace Game.Levels.Level097
     public void UpdateRotation(bool fast)
     {
       // Each rotationID step is 45 degrees, so a rotationID of 2 gives 90 degrees around Z.
-      UnityEngine.Vector3 endValue = new UnityEngine.Vector3(0.0f, 0.0f, (float) this.rotations[this._currentRotationId].rotationID * 45f);
+      UnityEngine.Vector3 endValue = new UnityEngine.Vector3(0.0f, 0.0f, this.rotations[this._currentRotationId].rotationID * 45f);
       if (fast)
       {
         this._transform.localEulerAngles = endValue;
@@ -35,8 +35,8 @@ namespace Game.Levels.Level097
       {
         // Finishes any running rotation first so rapid taps don't stack tweens; digits are
         // recounted only when the new tween ends.
-        DOTween.Complete((object) this._transform);
-        this._transform.DOLocalRotate(endValue, 0.3f).SetEase<Tweener>(Ease.InBack).OnComplete<Tweener>((TweenCallback) (() => this.controller.UpdateDigits()));
+        DOTween.Complete(this._transform);
+        this._transform.DOLocalRotate(endValue, 0.3f).SetEase(Ease.InBack).OnComplete(() => this.controller.UpdateDigits());
       }
     }
 

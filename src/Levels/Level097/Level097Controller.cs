@@ -27,7 +27,7 @@ namespace Game.Levels.Level097
       AudioManager.Instance.PlaySound("Toggle");
       this.buttonCollider.enabled = false;
       this.gameObject.SetActive(true);
-      this.transform.DOLocalMoveX(0.0f, 1f).SetEase<Tweener>(Ease.OutBack);
+      this.transform.DOLocalMoveX(0.0f, 1f).SetEase(Ease.OutBack);
     }
 
     /// <summary>
@@ -38,14 +38,14 @@ namespace Game.Levels.Level097
     {
       for (int index = 0; index < this.digits.Length; ++index)
         this.digits[index].value = 0;
-      for (int index1 = 0; index1 < this.arrows.Length; ++index1)
+      for (int arrowIndex = 0; arrowIndex < this.arrows.Length; ++arrowIndex)
       {
-        int[] affectedCells = this.arrows[index1].GetAffectedCells();
-        for (int index2 = 0; index2 < affectedCells.Length; ++index2)
-          this.digits[affectedCells[index2]].value++;
+        int[] affectedCells = this.arrows[arrowIndex].GetAffectedCells();
+        for (int cellIndex = 0; cellIndex < affectedCells.Length; ++cellIndex)
+          this.digits[affectedCells[cellIndex]].value++;
       }
       for (int index = 0; index < this.digits.Length; ++index)
-        this.digits[index].textMesh.text = string.Format("{0}", (object) this.digits[index].value);
+        this.digits[index].textMesh.text = string.Format("{0}", this.digits[index].value);
       this.Check();
     }
 
@@ -68,12 +68,12 @@ namespace Game.Levels.Level097
       AudioManager.Instance.PlaySound("Success");
       // The panel waits 1s, slides out to x=10, and only then hides itself and completes the
       // level.
-      this.transform.DOLocalMoveX(10f, 1f).OnStart<Tweener>((TweenCallback) (() => AudioManager.Instance.PlaySound("Toggle"))).SetDelay<Tweener>(1f).SetEase<Tweener>(Ease.InBack).OnComplete<Tweener>((TweenCallback) (() =>
+      this.transform.DOLocalMoveX(10f, 1f).OnStart(() => AudioManager.Instance.PlaySound("Toggle")).SetDelay(1f).SetEase(Ease.InBack).OnComplete(() =>
       {
         this.gameObject.SetActive(false);
         AudioManager.Instance.PlaySound("OpenDoors");
         GameManager.Instance.CompleteLevel();
-      }));
+      });
     }
 
     [System.Serializable]
