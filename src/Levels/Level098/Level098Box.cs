@@ -15,7 +15,7 @@ namespace Game.Levels.Level098
     public override void OnEntityUsed()
     {
       this.openedBoxRenderer.gameObject.SetActive(true);
-      this.openedBoxRenderer.DOFade(1f, 0.2f).OnComplete<Tweener>((TweenCallback) (() => this.gameObject.SetActive(false)));
+      this.openedBoxRenderer.DOFade(1f, 0.2f).OnComplete(() => this.gameObject.SetActive(false));
     }
   }
 }

@@ -16,7 +16,7 @@ namespace Game.Levels.Level098
     /// </summary>
     public void Activate(bool fastFlag)
     {
-      if (this.currentSymbol == Level098Minigame.Symbol.SymbolNone || !((Object) this.symbolTransform != (Object) null))
+      if (this.currentSymbol == Level098Minigame.Symbol.SymbolNone || this.symbolTransform == null)
         return;
       Level098Minigame.Link freeLink = this.controller.GetFreeLink(this);
       if (freeLink == null)

@@ -32,7 +32,7 @@ namespace Game.Levels.Level098
       AudioManager.Instance.PlaySound("Toggle");
       this.buttonCollider.enabled = false;
       this.gameObject.SetActive(true);
-      this.transform.DOLocalMoveX(0.0f, 1f).SetEase<Tweener>(Ease.OutBack);
+      this.transform.DOLocalMoveX(0.0f, 1f).SetEase(Ease.OutBack);
     }
 
     /// <summary>
@@ -44,69 +44,69 @@ namespace Game.Levels.Level098
       {
         // && binds tighter than ||, so this reads as two cases: the cell is on the right with an
         // empty left, or on the left with an empty right.
-        if (this.links[index].cellItemRight.Equals((object) cell) && this.links[index].cellItemLeft.currentSymbol == Level098Minigame.Symbol.SymbolNone || this.links[index].cellItemLeft.Equals((object) cell) && this.links[index].cellItemRight.currentSymbol == Level098Minigame.Symbol.SymbolNone)
+        if (this.links[index].cellItemRight.Equals(cell) && this.links[index].cellItemLeft.currentSymbol == Level098Minigame.Symbol.SymbolNone || this.links[index].cellItemLeft.Equals(cell) && this.links[index].cellItemRight.currentSymbol == Level098Minigame.Symbol.SymbolNone)
           return this.links[index];
       }
-      return (Level098Minigame.Link) null;
+      return null;
     }
 
     public void SwapCells(Level098Minigame.Link link, bool fast)
     {
-      Level098Cell level098Cell1 = (Level098Cell) null;
-      Level098Cell level098Cell2 = (Level098Cell) null;
-      bool flag = false;
-      // The filled side is the source. flag marks a right-to-left move, which needs the cached
+      Level098Cell source = null;
+      Level098Cell destination = null;
+      bool reversed = false;
+      // The filled side is the source. reversed marks a right-to-left move, which needs the cached
       // left-to-right path reversed.
       if (link.cellItemLeft.currentSymbol != Level098Minigame.Symbol.SymbolNone)
       {
-        level098Cell1 = link.cellItemLeft;
-        level098Cell2 = link.cellItemRight;
-        flag = false;
+        source = link.cellItemLeft;
+        destination = link.cellItemRight;
+        reversed = false;
       }
       else
       {
-        level098Cell1 = link.cellItemRight;
-        level098Cell2 = link.cellItemLeft;
-        flag = true;
+        source = link.cellItemRight;
+        destination = link.cellItemLeft;
+        reversed = true;
       }
-      Level098Minigame.Symbol currentSymbol = level098Cell1.currentSymbol;
-      level098Cell1.currentSymbol = level098Cell2.currentSymbol;
-      level098Cell2.currentSymbol = currentSymbol;
+      Level098Minigame.Symbol currentSymbol = source.currentSymbol;
+      source.currentSymbol = destination.currentSymbol;
+      destination.currentSymbol = currentSymbol;
       // The symbol object moves to the destination and the source keeps no transform, so an empty
       // cell can never start a move.
-      level098Cell2.symbolTransform = level098Cell1.symbolTransform;
-      level098Cell1.symbolTransform = (Transform) null;
+      destination.symbolTransform = source.symbolTransform;
+      source.symbolTransform = null;
       if (fast)
       {
-        level098Cell2.symbolTransform.position = level098Cell2.transform.position;
+        destination.symbolTransform.position = destination.transform.position;
       }
       else
       {
         AudioManager.Instance.PlaySound("Switch");
         Vector3[] fullPath = link.GetFullPath();
-        if (flag)
+        if (reversed)
         {
           // Reverses into a new array so the shared cached path on the link stays left-to-right.
-          Vector3[] vector3Array = new Vector3[fullPath.Length];
-          int index1 = 0;
-          for (int index2 = fullPath.Length - 1; index2 >= 0; --index2)
+          Vector3[] reversedPath = new Vector3[fullPath.Length];
+          int reversedIndex = 0;
+          for (int index = fullPath.Length - 1; index >= 0; --index)
           {
-            vector3Array[index1] = fullPath[index2];
-            ++index1;
+            reversedPath[reversedIndex] = fullPath[index];
+            ++reversedIndex;
           }
-          fullPath = vector3Array;
+          fullPath = reversedPath;
         }
-        Debug.Log((object) "Path ---");
+        Debug.Log("Path ---");
         for (int index = 0; index < fullPath.Length; ++index)
-          Debug.Log((object) fullPath[index]);
-        Debug.Log((object) "Endof path ---");
+          Debug.Log(fullPath[index]);
+        Debug.Log("Endof path ---");
         // Input stays off until the slide ends; the solution is checked only after it lands.
         this.enabled = false;
-        level098Cell2.symbolTransform.DOLocalPath(fullPath, 0.5f).OnComplete((TweenCallback) (() =>
+        destination.symbolTransform.DOLocalPath(fullPath, 0.5f).OnComplete(() =>
         {
           this.enabled = true;
           this.Check();
-        }));
+        });
       }
     }
 
@@ -119,12 +119,12 @@ namespace Game.Levels.Level098
       }
       this.enabled = false;
       AudioManager.Instance.PlaySound("Success");
-      this.transform.DOLocalMoveX(10f, 1f).OnStart<Tweener>((TweenCallback) (() => AudioManager.Instance.PlaySound("Toggle"))).SetDelay<Tweener>(1f).SetEase<Tweener>(Ease.InBack).OnComplete<Tweener>((TweenCallback) (() =>
+      this.transform.DOLocalMoveX(10f, 1f).OnStart(() => AudioManager.Instance.PlaySound("Toggle")).SetDelay(1f).SetEase(Ease.InBack).OnComplete(() =>
       {
         this.gameObject.SetActive(false);
         AudioManager.Instance.PlaySound("OpenDoors");
         GameManager.Instance.CompleteLevel();
-      }));
+      });
     }
 
     [System.Serializable]
