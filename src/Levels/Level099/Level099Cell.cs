@@ -22,7 +22,7 @@ namespace Game.Levels.Level099
     /// </summary>
     public void TurnOff()
     {
-      DOTween.Kill((object) this._view, false);
+      DOTween.Kill(this._view, false);
       this._view.DOFade(0.0f, 0.3f);
     }
 
@@ -32,8 +32,8 @@ namespace Game.Levels.Level099
     /// </summary>
     public void TurnOn(System.Action callback)
     {
-      DOTween.Complete((object) this._view);
-      this._view.DOFade(1f, 0.3f).OnComplete<Tweener>((TweenCallback) (() => callback()));
+      DOTween.Complete(this._view);
+      this._view.DOFade(1f, 0.3f).OnComplete(() => callback());
     }
 
     void IPointerClickHandler.OnPointerClick(PointerEventData eventData)
@@ -41,7 +41,7 @@ namespace Game.Levels.Level099
       AudioManager.Instance.PlaySound("Click");
       // The input is reported only once the cell is lit, so quick taps reach the controller in the
       // order their fades finish.
-      this.TurnOn((System.Action) (() => this.controller.InputCell(this)));
+      this.TurnOn(() => this.controller.InputCell(this));
     }
   }
 }

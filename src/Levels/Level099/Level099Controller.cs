@@ -27,7 +27,7 @@ namespace Game.Levels.Level099
     /// </summary>
     public void InputCell(Level099Cell cell)
     {
-      if (this.sequences[this._currentSequenceId].cells[this._currentCellId].Equals((object) cell))
+      if (this.sequences[this._currentSequenceId].cells[this._currentCellId].Equals(cell))
       {
         ++this._currentCellId;
         if (this._currentCellId < this.sequences[this._currentSequenceId].cells.Length)
@@ -38,7 +38,7 @@ namespace Game.Levels.Level099
         // it moves to y=8, out of play.
         this.tips[this._currentSequenceId].gameObject.GetComponent<Collider2D>().enabled = false;
         this.tips[this._currentSequenceId].DOKill();
-        this.tips[this._currentSequenceId].DOLocalMoveY(8f, 0.4f).SetEase<Tweener>(Ease.InBack);
+        this.tips[this._currentSequenceId].DOLocalMoveY(8f, 0.4f).SetEase(Ease.InBack);
         ++this._currentSequenceId;
         this._currentCellId = 0;
         AudioManager.Instance.PlaySound("Success");

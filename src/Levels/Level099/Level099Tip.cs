@@ -14,13 +14,13 @@ namespace Game.Levels.Level099
     void IPointerClickHandler.OnPointerClick(PointerEventData eventData)
     {
       // Stops any running slide so a tap mid-move reverses direction from the current position.
-      DOTween.Kill((object) this._transform, false);
+      DOTween.Kill(this._transform, false);
       this._visible = !this._visible;
       AudioManager.Instance.PlaySound("Toggle", 0.7f, 1f);
       if (this._visible)
-        this._transform.DOLocalMoveY(this.visiblePosition, 0.8f).SetEase<Tweener>(Ease.OutBack);
+        this._transform.DOLocalMoveY(this.visiblePosition, 0.8f).SetEase(Ease.OutBack);
       else
-        this._transform.DOLocalMoveY(this.hiddenPosition, 0.8f).SetEase<Tweener>(Ease.InBack);
+        this._transform.DOLocalMoveY(this.hiddenPosition, 0.8f).SetEase(Ease.InBack);
     }
   }
 }
