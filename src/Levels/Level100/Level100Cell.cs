@@ -25,7 +25,7 @@ namespace Game.Levels.Level100
         if (this.links[index].direction == direction)
           return this.links[index].cell;
       }
-      return (Level100Cell) null;
+      return null;
     }
 
     public bool Activated()
@@ -39,13 +39,13 @@ namespace Game.Levels.Level100
     /// </summary>
     public void Activate(System.Action callback = null)
     {
-      this._spriteRenderer.DOFade(1f, 0.05f).OnComplete<Tweener>((TweenCallback) (() =>
+      this._spriteRenderer.DOFade(1f, 0.05f).OnComplete(() =>
       {
         this._activated = true;
         if (callback == null)
           return;
         callback();
-      }));
+      });
     }
 
     public void Deactivate()

@@ -27,7 +27,7 @@ namespace Game.Levels.Level100
       AudioManager.Instance.PlaySound("Toggle");
       this._collider2d.enabled = false;
       this.gameObject.SetActive(true);
-      this._transform.DOLocalMoveX(0.0f, 1f).SetEase<Tweener>(Ease.OutBack);
+      this._transform.DOLocalMoveX(0.0f, 1f).SetEase(Ease.OutBack);
     }
 
     /// <summary>
@@ -36,28 +36,28 @@ namespace Game.Levels.Level100
     /// </summary>
     private void Check()
     {
-      for (int index1 = 0; index1 < this.cells.Length; ++index1)
+      for (int index = 0; index < this.cells.Length; ++index)
       {
-        if (!this.cells[index1].Activated())
+        if (!this.cells[index].Activated())
         {
-          this._activeCell = (Level100Cell) null;
+          this._activeCell = null;
           this.navigationTransform.gameObject.SetActive(false);
-          for (int index2 = 0; index2 < this.cells.Length; ++index2)
-            this.cells[index2].Deactivate();
+          for (int cellIndex = 0; cellIndex < this.cells.Length; ++cellIndex)
+            this.cells[cellIndex].Deactivate();
           this.enabled = false;
-          this._transform.DOShakePosition(0.5f, 0.3f, 15, 90f).OnComplete<Tweener>((TweenCallback) (() => this.enabled = true));
+          this._transform.DOShakePosition(0.5f, 0.3f, 15, 90f).OnComplete(() => this.enabled = true);
           AudioManager.Instance.PlaySound("Error");
           return;
         }
       }
       this.enabled = false;
       AudioManager.Instance.PlaySound("Success");
-      this._transform.DOLocalMoveX(10f, 1f).OnStart<Tweener>((TweenCallback) (() => AudioManager.Instance.PlaySound("Toggle"))).SetDelay<Tweener>(1f).SetEase<Tweener>(Ease.InBack).OnComplete<Tweener>((TweenCallback) (() =>
+      this._transform.DOLocalMoveX(10f, 1f).OnStart(() => AudioManager.Instance.PlaySound("Toggle")).SetDelay(1f).SetEase(Ease.InBack).OnComplete(() =>
       {
         this.gameObject.SetActive(false);
         AudioManager.Instance.PlaySound("OpenDoors");
         GameManager.Instance.CompleteLevel();
-      }));
+      });
     }
 
     /// <summary>
@@ -81,12 +81,12 @@ namespace Game.Levels.Level100
     /// </summary>
     public void ActivateCell(Level100Cell targetCell)
     {
-      if (!((Object) this._activeCell == (Object) null))
+      if (this._activeCell != null)
         return;
       AudioManager.Instance.PlaySound("Tap");
       this.enabled = false;
       this._activeCell = targetCell;
-      this._activeCell.Activate((System.Action) (() => this.enabled = true));
+      this._activeCell.Activate(() => this.enabled = true);
       this.UpdateNavigation();
     }
 
@@ -99,17 +99,17 @@ namespace Game.Levels.Level100
       AudioManager.Instance.PlaySound("Tap", 0.2f, 1f);
       this.navigationTransform.gameObject.SetActive(false);
       this.enabled = false;
-      if ((Object) this._activeCell != (Object) null)
+      if (this._activeCell != null)
       {
         Level100Cell linkedCell = this._activeCell.GetLinkedCell(direction);
-        if ((Object) linkedCell != (Object) null && !linkedCell.Activated())
-          linkedCell.Activate((System.Action) (() =>
+        if (linkedCell != null && !linkedCell.Activated())
+          linkedCell.Activate(() =>
           {
             this._activeCell = linkedCell;
             // Calls itself from the fade callback, so each step waits for the previous cell to
             // finish lighting.
             this.ActivateDirection(direction);
-          }));
+          });
         else
         {
           this.enabled = true;

@@ -13,19 +13,19 @@ namespace Game.Levels.Level100
     /// </summary>
     public void UpdateArrows(Level100Cell cell)
     {
-      for (int index1 = 0; index1 < this.arrows.Length; ++index1)
-        this.arrows[index1].arrow.SetActive(false);
+      for (int index = 0; index < this.arrows.Length; ++index)
+        this.arrows[index].arrow.SetActive(false);
       this._arrowsActivated = 0;
-      for (int index2 = 0; index2 < cell.links.Length; ++index2)
+      for (int linkIndex = 0; linkIndex < cell.links.Length; ++linkIndex)
       {
         // Assumes every link has a cell; a link with no cell would throw here.
-        if (!cell.links[index2].cell.Activated())
+        if (!cell.links[linkIndex].cell.Activated())
         {
-          for (int index3 = 0; index3 < this.arrows.Length; ++index3)
+          for (int arrowIndex = 0; arrowIndex < this.arrows.Length; ++arrowIndex)
           {
-            if (this.arrows[index3].direction == cell.links[index2].direction)
+            if (this.arrows[arrowIndex].direction == cell.links[linkIndex].direction)
             {
-              this.arrows[index3].arrow.SetActive(true);
+              this.arrows[arrowIndex].arrow.SetActive(true);
               ++this._arrowsActivated;
             }
           }
