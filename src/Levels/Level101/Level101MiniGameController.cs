@@ -23,22 +23,22 @@ namespace Game.Levels.Level101
     {
       // Builds a fixed pool of 64 lines up front. DequeueLine throws once all are in use within
       // one drag.
-      int num = 64;
+      int poolSize = 64;
       this._usedLinesQueue = new Queue<Level101MiniGameLine>();
       this._linesCache = new Queue<Level101MiniGameLine>();
-      for (int index = 0; index < num; ++index)
+      for (int index = 0; index < poolSize; ++index)
       {
-        Level101MiniGameLine level101MiniGameLine = Object.Instantiate<Level101MiniGameLine>(this.linePrefab);
-        level101MiniGameLine.gameObject.SetActive(false);
-        this.EnqueueLine(level101MiniGameLine);
+        Level101MiniGameLine line = Object.Instantiate(this.linePrefab);
+        line.gameObject.SetActive(false);
+        this.EnqueueLine(line);
       }
       this._nodesList = new List<Level101MiniGameNode>();
       // Only direct children carrying a node component become nodes.
       for (int index = 0; index < this.transform.childCount; ++index)
       {
-        Level101MiniGameNode component = this.transform.GetChild(index).GetComponent<Level101MiniGameNode>();
-        if ((Object) component != (Object) null)
-          this._nodesList.Add(component);
+        Level101MiniGameNode node = this.transform.GetChild(index).GetComponent<Level101MiniGameNode>();
+        if (node != null)
+          this._nodesList.Add(node);
       }
     }
 
@@ -47,7 +47,7 @@ namespace Game.Levels.Level101
       AudioManager.Instance.PlaySound("Toggle");
       this.buttonCollider.enabled = false;
       this.gameObject.SetActive(true);
-      this.transform.DOLocalMoveX(0.0f, 1f).SetEase<Tweener>(Ease.OutBack);
+      this.transform.DOLocalMoveX(0.0f, 1f).SetEase(Ease.OutBack);
     }
 
     public void Check()
@@ -60,20 +60,20 @@ namespace Game.Levels.Level101
       this._completed = true;
       this.activeCircle.SetActive(true);
       AudioManager.Instance.PlaySound("Success");
-      this.transform.DOLocalMoveX(10f, 1f).OnStart<Tweener>((TweenCallback) (() => AudioManager.Instance.PlaySound("Toggle"))).SetDelay<Tweener>(1f).SetEase<Tweener>(Ease.InBack).OnComplete<Tweener>((TweenCallback) (() =>
+      this.transform.DOLocalMoveX(10f, 1f).OnStart(() => AudioManager.Instance.PlaySound("Toggle")).SetDelay(1f).SetEase(Ease.InBack).OnComplete(() =>
       {
         this.gameObject.SetActive(false);
         AudioManager.Instance.PlaySound("OpenDoors");
         GameManager.Instance.CompleteLevel();
-      }));
+      });
     }
 
     public Level101MiniGameLine DequeueLine()
     {
-      Level101MiniGameLine level101MiniGameLine = this._linesCache.Dequeue();
-      level101MiniGameLine.gameObject.SetActive(true);
-      this._usedLinesQueue.Enqueue(level101MiniGameLine);
-      return level101MiniGameLine;
+      Level101MiniGameLine line = this._linesCache.Dequeue();
+      line.gameObject.SetActive(true);
+      this._usedLinesQueue.Enqueue(line);
+      return line;
     }
 
     public void EnqueueLine(Level101MiniGameLine line)
@@ -95,11 +95,11 @@ namespace Game.Levels.Level101
     /// </summary>
     public void OnPointerUp(PointerEventData eventData)
     {
-      this._currentNode = (Level101MiniGameNode) null;
+      this._currentNode = null;
       if (this._completed)
         return;
-      foreach (Level101MiniGameNode nodes in this._nodesList)
-        nodes.Reset();
+      foreach (Level101MiniGameNode node in this._nodesList)
+        node.Reset();
       while (this._usedLinesQueue.Count > 0)
         this.EnqueueLine(this._usedLinesQueue.Dequeue());
       foreach (Level101MiniGameCube cube in this.cubes)
@@ -108,7 +108,7 @@ namespace Game.Levels.Level101
 
     public void OnDrag(PointerEventData eventData)
     {
-      if (this._completed || !((Object) this._currentNode != (Object) null))
+      if (this._completed || this._currentNode == null)
         return;
       this._currentNode.UpdateLineLength((Vector2) eventData.pointerCurrentRaycast.worldPosition);
     }
@@ -117,13 +117,13 @@ namespace Game.Levels.Level101
     {
       if (this._completed)
         return;
-      foreach (Level101MiniGameNode nodes in this._nodesList)
+      foreach (Level101MiniGameNode node in this._nodesList)
       {
         // The drag starts only within 0.4 world units of an Initial node. If several are that
         // close, the last one checked becomes current.
-        if (nodes.type == Level101MiniGameNode.Type.Initial && (double) Vector2.Distance((Vector2) nodes.transform.position, (Vector2) eventData.pointerCurrentRaycast.worldPosition) <= 0.4f)
+        if (node.type == Level101MiniGameNode.Type.Initial && Vector2.Distance((Vector2) node.transform.position, (Vector2) eventData.pointerCurrentRaycast.worldPosition) <= 0.4f)
         {
-          this.ActivateNode(nodes);
+          this.ActivateNode(node);
           AudioManager.Instance.PlaySound("Click");
         }
       }
