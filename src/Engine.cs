@@ -38,10 +38,10 @@ namespace Game
 				{
 					parent = GetContainer(elements[i].path);
 				}
-				GameObject obj = Instantiate(elements[i].prefab, parent, false);
+				GameObject instance = Instantiate(elements[i].prefab, parent, false);
                 // Strips the "(Clone)" suffix Unity adds, so the object keeps the prefab's name
                 // for later lookups by name.
-                obj.name = obj.name.Substring(0, obj.name.Length - "(Clone)".Length);
+                instance.name = instance.name.Substring(0, instance.name.Length - "(Clone)".Length);
 			}
             // Fired only after every element is created.
             EventsManager.Instance.TriggerEvent(new LoadingCompleteEvent());
@@ -49,23 +49,23 @@ namespace Game
 		
 		private Transform GetContainer(string path)
 		{
-			string[] splited = path.Split('/');
+			string[] segments = path.Split('/');
 
 			Transform previousElement = null;
-			for(int i = 0; i < splited.Length; i ++)
+			for(int i = 0; i < segments.Length; i ++)
 			{
 				// Finds each segment by name anywhere in the scene, not only under the previous
 				// segment; an existing object is never reparented.
-				GameObject obj = GameObject.Find(splited[i]);
-				if(obj == null)
+				GameObject segment = GameObject.Find(segments[i]);
+				if(segment == null)
 				{
-					obj = new GameObject(splited[i]);
+					segment = new GameObject(segments[i]);
 					if(previousElement != null)
 					{
-						obj.transform.SetParent(previousElement);
+						segment.transform.SetParent(previousElement);
 					}
 				}
-				previousElement = obj.transform;
+				previousElement = segment.transform;
             }
 			return previousElement;
 		}
