@@ -13,11 +13,11 @@ namespace Game.Components
 
         private void Awake()
         {
-            var go = Instantiate(prefab, transform.parent);
-            go.GetComponent<KeyboardController>().validPassword = validPassword;
+            var keyboard = Instantiate(prefab, transform.parent);
+            keyboard.GetComponent<KeyboardController>().validPassword = validPassword;
             // Starts at the hidden position Hide tweens to (y 15). Show moves it to y 0. z -5
             // places it in front.
-            go.transform.localPosition = new Vector3(0f, 15f, -5f);
+            keyboard.transform.localPosition = new Vector3(0f, 15f, -5f);
         }
     }
 }
