@@ -49,8 +49,7 @@ namespace Game.Levels.Level106
             {
                 for (var i = 0; i < _holes.Length; i++)
                 {
-                    var hole = _holes[i];
-                    hole.Try2Unlock(_transform.position);
+                    _holes[i].Try2Unlock(_transform.position);
                 }
             }
 

@@ -49,8 +49,7 @@ namespace Game.Levels.Level106
         {
             for (var i = 0; i < _renderers.Length; i++)
             {
-                var renderer = _renderers[i];
-                renderer.DOFade(0f, 0.5f).OnComplete(() => _controller.Check());
+                _renderers[i].DOFade(0f, 0.5f).OnComplete(() => _controller.Check());
             }
         }
 
