@@ -84,9 +84,7 @@ namespace Game.Levels.Level102
         {
             for (var i = 0; i < validRotations.Length; i++)
             {
-                var value = validRotations[i];
-
-                if (value == rotation)
+                if (validRotations[i] == rotation)
                 {
                     return true;
                 }
