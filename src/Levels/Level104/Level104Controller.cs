@@ -156,9 +156,7 @@ namespace Game.Levels.Level104
                 {
                     if (cell.links[i].cell.CanConnectFromDirection(direction))
                     {
-                        var result = CheckConnections(cell.links[i].cell, Level104Cell.GetReverseDirection(direction), iteration + 1);
-
-                        if (result)
+                        if (CheckConnections(cell.links[i].cell, Level104Cell.GetReverseDirection(direction), iteration + 1))
                         {
                             return true;
                         }
