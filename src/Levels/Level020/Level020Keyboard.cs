@@ -33,7 +33,7 @@ namespace Game.Levels.Level020
         public override void OnEnable()
         {
             // The manager may not exist yet or may already be destroyed.
-            if ((bool) EventsManager.Instance)
+            if (EventsManager.Instance)
             {
                 EventsManager.Instance.AddListener<KeyboardHideEvent>(OnKeyboardHide);
                 EventsManager.Instance.AddListener<KeyboardSuccessEvent>(OnKeyboardSuccess);
@@ -42,7 +42,7 @@ namespace Game.Levels.Level020
 
         public override void OnDisable()
         {
-            if ((bool) EventsManager.Instance)
+            if (EventsManager.Instance)
             {
                 EventsManager.Instance.RemoveListener<KeyboardHideEvent>(OnKeyboardHide);
                 EventsManager.Instance.RemoveListener<KeyboardSuccessEvent>(OnKeyboardSuccess);
