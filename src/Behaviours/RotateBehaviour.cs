@@ -190,9 +190,7 @@ namespace Game.Behaviours
         private float GetAngle(Vector2 eventScreenPosition)
         {
             var offset = (Vector2)(_transform.position - _camera.ScreenToWorldPoint(eventScreenPosition));
-            float angle = Mathf.Atan2(offset.y, offset.x) * Mathf.Rad2Deg;
-            
-            return angle;
+            return Mathf.Atan2(offset.y, offset.x) * Mathf.Rad2Deg;
         }
 
         /// <summary>
@@ -202,9 +200,7 @@ namespace Game.Behaviours
         public float GetNormalizedAngle()
         {
             var zeroAngle = limitZeroAngle + 180f;
-            float angle = NormalizeAngle(_transform.localRotation.eulerAngles.z - zeroAngle) - 180f;
-
-            return angle;
+            return NormalizeAngle(_transform.localRotation.eulerAngles.z - zeroAngle) - 180f;
         }
 
         public override void Update()
