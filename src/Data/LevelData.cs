@@ -24,11 +24,11 @@ namespace Game.Data
         }
         public void Load()
         {
-            int defaultState = 0;
+            int defaultState = (int)State.Closed;
             // Level 1 starts opened when no saved state exists; all others start closed.
             if(id == 1)
             {
-                defaultState = 1;
+                defaultState = (int)State.Opened;
             }
             state = (State)PlayerPrefs.GetInt(string.Format("Level{0:D3}.State", id), defaultState);
         }
