@@ -27,20 +27,20 @@ namespace Game.Levels.Level040 {
         }
 
         public override void OnPointerUpEvent() {
-            var cell = field.FindNearestCell(_transform.position);
+            var nearestCell = field.FindNearestCell(_transform.position);
 
             // Dropped on an occupied cell or off the grid, the item stays with its old cell and
             // parent.
-            if (cell != null && !cell.ContainsItem()) {
+            if (nearestCell != null && !nearestCell.ContainsItem()) {
                 if (this.cell != null) {
                     // Old cell freed first so it doesn't keep a stale item.
                     this.cell.ExtractItem();
                 }
                 
-                cell.SetItem(this);
-                SetCell(cell);
+                nearestCell.SetItem(this);
+                SetCell(nearestCell);
                 
-                _transform.SetParent(cell.transform);
+                _transform.SetParent(nearestCell.transform);
                 
                 field.BuildPowerLine();
             }
