@@ -26,7 +26,7 @@ namespace Game.Levels.Level019
             {
                 // Each button claims at most one unclaimed requirement with the same sprite; two
                 // requirements for one sprite need two such buttons.
-                ConsideRequirement(buttons[i].GetState());
+                ConsiderRequirement(buttons[i].GetState());
             }
 
             // Any unclaimed requirement means the combination is incomplete.
@@ -59,7 +59,7 @@ namespace Game.Levels.Level019
         /// <summary>
         /// The return value is ignored; the considered flags carry the result.
         /// </summary>
-        private bool ConsideRequirement(Sprite state)
+        private bool ConsiderRequirement(Sprite state)
         {
             for (int i = 0; i < requirements.Length; i++)
             {
