@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class SmallJobsTests
+    public class SmallComponentsTests
     {
         // Adds the component to an inactive object, fills its inspector fields, then wakes it.
         static T Wake<T>(GameObject go, Action<T> set) where T : Component
