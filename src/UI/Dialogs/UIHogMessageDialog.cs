@@ -24,9 +24,7 @@ namespace Game.UI.Dialogs
             base.Show(callback, time, data);
             // data must not be null here, or GetType throws; any other data type leaves the labels
             // and timer untouched and the countdown inactive.
-            System.Type type = data.GetType();
-
-            if (type == typeof(Data))
+            if (data.GetType() == typeof(Data))
             {
                 _pauseTimer = (data as Data).time;
                 // Tracks the last whole second shown so the heartbeat sound plays once per second
