@@ -10,7 +10,7 @@ namespace Game.UI {
 		/// local transform kept.
 		/// </summary>
 		private void Awake() {
-			GameObject prefabInstance = Instantiate(prefab, gameObject.transform.parent, false);
+			Instantiate(prefab, gameObject.transform.parent, false);
 			Destroy(gameObject);
 		}
 	}
