@@ -91,22 +91,22 @@ namespace Game.UI.Dialogs
 
 		IEnumerator IncreasePoints(int initialPoints, int resultPoints, float time)
 		{
-			int		_points 	= initialPoints;
-			float	_elapsed 	= 0;
+			int		points 	= initialPoints;
+			float	elapsed 	= 0;
 
-			while (_elapsed < time)
+			while (elapsed < time)
 			{
 				// Ceil makes any progress show at least 1. For example, 200 points at 0.1% elapsed
 				// shows 1, not 0.
-				_points = Mathf.CeilToInt(Mathf.Lerp(initialPoints, resultPoints, _elapsed / time));
+				points = Mathf.CeilToInt(Mathf.Lerp(initialPoints, resultPoints, elapsed / time));
 
-				starsImage.fillAmount = Mathf.Lerp (_starsInitialFill, _starsResultFill, _elapsed / time);
+				starsImage.fillAmount = Mathf.Lerp (_starsInitialFill, _starsResultFill, elapsed / time);
 
-				scoreLabel.text 		= string.Format ("{0}", _points);
+				scoreLabel.text 		= string.Format ("{0}", points);
 
 				// Advances by the fixed timestep because each step waits for a fixed update, so
 				// time is in seconds.
-				_elapsed += Time.fixedDeltaTime;
+				elapsed += Time.fixedDeltaTime;
 
 				yield return new WaitForFixedUpdate();
 			}
