@@ -67,16 +67,16 @@ namespace Game.UI.Hog
                 pointsLabel.gameObject.SetActive(true);
                 messageLabel.gameObject.SetActive(false);
 
-                var starPointsRequried = HOGManager.Instance.GetStarScore(_locationData.score);
+                var starPointsRequired = HOGManager.Instance.GetStarScore(_locationData.score);
                 // Zero is read as meaning no further star is available, so a collected label
                 // replaces the points count.
-                if (starPointsRequried == 0)
+                if (starPointsRequired == 0)
                 {
                     pointsLabel.text = LanguageManager.Instance.GetValue("DialogHogLocationsCollected");
                 }
                 else
                 {
-                    pointsLabel.text = string.Format("{0}/{1}", _locationData.score, starPointsRequried);
+                    pointsLabel.text = string.Format("{0}/{1}", _locationData.score, starPointsRequired);
                 }
                 starsView.fillAmount = HOGManager.Instance.CalculateStarsFill(_locationData.score);
 
