@@ -111,7 +111,7 @@ namespace Game.UI.Inventory
 
 		public bool Empty()
 		{
-			return _entity == null;;
+			return _entity == null;
 		}
 
 		public void Select()
