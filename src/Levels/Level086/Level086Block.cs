@@ -51,7 +51,7 @@ namespace Game.Levels.Level086 {
                 _beginDragPosition -= (Vector2) _transform.position;
                 var angle = Mathf.Atan2(_beginDragPosition.y, _beginDragPosition.x) * Mathf.Rad2Deg + 180;
                 var direction = MathHelper.AngleToDirection(angle);
-                if ((int) direction == 0 | direction == MathHelper.SwipeDirection.RIGHT) {
+                if (direction == MathHelper.SwipeDirection.LEFT | direction == MathHelper.SwipeDirection.RIGHT) {
                     dragDirection = Direction.Horizontal;
                 } else {
                     dragDirection = Direction.Vertical;
@@ -70,8 +70,8 @@ namespace Game.Levels.Level086 {
             var y = cellID / Level086Field.FIELD_WIDTH;
             var x = cellID - y * Level086Field.FIELD_WIDTH;
             var places = 0;
-            var floatA = 0f;
-            var floatB = 0f;
+            var lowerLimit = 0f;
+            var upperLimit = 0f;
 
             //verticalLimits
             places = 0;
@@ -83,7 +83,7 @@ namespace Game.Levels.Level086 {
                     break;
                 }
             }
-            floatA = this.transform.localPosition.y - BLOCK_HEIGHT * places;
+            lowerLimit = this.transform.localPosition.y - BLOCK_HEIGHT * places;
 
             places = 0;
             // Counts free rows above the top of the block.
@@ -94,9 +94,9 @@ namespace Game.Levels.Level086 {
                     break;
                 }
             }
-            floatB = this.transform.localPosition.y + BLOCK_HEIGHT * places;
-            verticalLimits.x = floatA;
-            verticalLimits.y = floatB;
+            upperLimit = this.transform.localPosition.y + BLOCK_HEIGHT * places;
+            verticalLimits.x = lowerLimit;
+            verticalLimits.y = upperLimit;
             
             //horizontalLimits
             places = 0;
@@ -117,7 +117,7 @@ namespace Game.Levels.Level086 {
                     }
                 }
             }
-            floatA = this.transform.localPosition.x - BLOCK_WIDTH * places;
+            lowerLimit = this.transform.localPosition.x - BLOCK_WIDTH * places;
 
             places = 0;
             for (int id = x + 1; id < Level086Field.FIELD_WIDTH; id++) {
@@ -135,9 +135,9 @@ namespace Game.Levels.Level086 {
                     }
                 }
             }
-            floatB = this.transform.localPosition.x + BLOCK_WIDTH * places;
-            horizontalLimits.x = floatA;
-            horizontalLimits.y = floatB;
+            upperLimit = this.transform.localPosition.x + BLOCK_WIDTH * places;
+            horizontalLimits.x = lowerLimit;
+            horizontalLimits.y = upperLimit;
             _beginDragPosition = _transform.position;
         }
     }

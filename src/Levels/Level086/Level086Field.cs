@@ -43,11 +43,11 @@ namespace Game.Levels.Level086
             for (int i = 0; i < blocks.Length; i++)
             {
                 // Id to grid: with width 2, id 7 gives row 3 and column 1.
-                int rowCount = blocks[i].cellID / FIELD_WIDTH;
-                int colCount = blocks[i].cellID - rowCount * FIELD_WIDTH;
+                int row = blocks[i].cellID / FIELD_WIDTH;
+                int column = blocks[i].cellID - row * FIELD_WIDTH;
                 // Editor-only layout: places each block at the centre of its cell, offset so that
                 // the nine rows sit around the field origin.
-                blocks[i].transform.localPosition = new Vector3(colCount * Level086Block.BLOCK_WIDTH - 0.75f * Level086Block.BLOCK_WIDTH, rowCount * Level086Block.BLOCK_HEIGHT - 4f * Level086Block.BLOCK_HEIGHT, -0.1f);
+                blocks[i].transform.localPosition = new Vector3(column * Level086Block.BLOCK_WIDTH - 0.75f * Level086Block.BLOCK_WIDTH, row * Level086Block.BLOCK_HEIGHT - 4f * Level086Block.BLOCK_HEIGHT, -0.1f);
             }
         }
 
