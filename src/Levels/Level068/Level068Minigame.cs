@@ -41,56 +41,56 @@ namespace Game.Levels.Level068 {
 
             // The row is id / 5 and the column is id - row * 5; ROWS equals COLUMNS, so mixing
             // them is harmless. Example: id 13 gives row 2, column 3.
-            int x = _currentCell.id / COLUMNS;
-            int y = _currentCell.id - x * ROWS;
+            int row = _currentCell.id / COLUMNS;
+            int column = _currentCell.id - row * ROWS;
             int linksLeft = 0;
 
             Level068Cell cell;
             // The eight knight moves; GetCell returns null for moves off the board or onto visited
             // cells.
-            cell = GetCell(x + 2, y + 1);
+            cell = GetCell(row + 2, column + 1);
             if(cell != null) {
                 cell.Highlight();
                 linksLeft++;
             }
 
-            cell = GetCell(x + 2, y - 1);
+            cell = GetCell(row + 2, column - 1);
             if(cell != null) {
                 cell.Highlight();
                 linksLeft++;
             }
 
-            cell = GetCell(x - 2, y + 1);
+            cell = GetCell(row - 2, column + 1);
             if(cell != null) {
                 cell.Highlight();
                 linksLeft++;
             }
 
-            cell = GetCell(x - 2, y - 1);
+            cell = GetCell(row - 2, column - 1);
             if(cell != null) {
                 cell.Highlight();
                 linksLeft++;
             }
 
-            cell = GetCell(x + 1, y + 2);
+            cell = GetCell(row + 1, column + 2);
             if(cell != null) {
                 cell.Highlight();
                 linksLeft++;
             }
 
-            cell = GetCell(x - 1, y + 2);
+            cell = GetCell(row - 1, column + 2);
             if(cell != null) {
                 cell.Highlight();
                 linksLeft++;
             }
 
-            cell = GetCell(x + 1, y - 2);
+            cell = GetCell(row + 1, column - 2);
             if(cell != null) {
                 cell.Highlight();
                 linksLeft++;
             }
 
-            cell = GetCell(x - 1, y - 2);
+            cell = GetCell(row - 1, column - 2);
             if(cell != null) {
                 cell.Highlight();
                 linksLeft++;
