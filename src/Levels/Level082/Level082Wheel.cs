@@ -19,18 +19,18 @@ namespace Game.Levels.Level082 {
         /// then springs back to zero.
         /// </summary>
         public override void OnPointerUpEvent() {
-            var delte = _transform.localEulerAngles.z; 
+            var angle = _transform.localEulerAngles.z; 
             byte value = 0;
-            if (delte >= 180f) {
+            if (angle >= 180f) {
                 // Measures the shorter way back, so e.g. 300 degrees becomes 60 and the return
                 // takes 0.007 × 60 = 0.42 s.
-                delte = 360f - delte;
+                angle = 360f - angle;
                 value = 1;
             }
             // Input is off during the return so a new drag cannot start before the code part is
             // entered.
             _collider2D.enabled = false;
-            _transform.DOLocalRotate(Vector3.zero, _speedMultiplier * delte).OnComplete(() => {
+            _transform.DOLocalRotate(Vector3.zero, _speedMultiplier * angle).OnComplete(() => {
                 _collider2D.enabled = true;
                 EnterCodePart(value);
             });

@@ -18,19 +18,19 @@ namespace Game.Levels.Level084 {
                 DOTween.Kill(_spriteRenderer);
                 _spriteRenderer.color = Color.white;
                 var freeSpace = bottleDst.GetFreeSpace();
-                var requiredPower = bottleSrc.GetPower();
-                var view = 0;
+                var sourcePower = bottleSrc.GetPower();
+                var transferAmount = 0;
                 // Moves the smaller of source charge and destination space, e.g. 5 units into 3
                 // free cells moves 3, leaving 2.
-                if (freeSpace < requiredPower) {
-                    view = freeSpace;
+                if (freeSpace < sourcePower) {
+                    transferAmount = freeSpace;
                 } else {
-                    view = requiredPower;
+                    transferAmount = sourcePower;
                 }
-                bottleSrc.SetPower(bottleSrc.GetPower() - view, null);
+                bottleSrc.SetPower(bottleSrc.GetPower() - transferAmount, null);
                 // Only the destination reports back, so Check runs once per transfer after the
                 // filling animation.
-                bottleDst.SetPower(bottleDst.GetPower() + view, () => {
+                bottleDst.SetPower(bottleDst.GetPower() + transferAmount, () => {
                     controller.Check();
                 });
                 _spriteRenderer.DOFade(0f, 0.7f);

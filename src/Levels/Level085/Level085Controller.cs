@@ -18,12 +18,12 @@ namespace Game.Levels.Level085 {
         public override void Awake() {
             base.Awake();
             cells = new Level085Cell[25];
-            var id = 0;
+            var cellIndex = 0;
             for (var childID = 0; childID < _transform.childCount; childID++) {
                 var cell = _transform.GetChild(childID).GetComponent<Level085Cell>();
                 if (cell != null) {
-                    cells[id] = cell;
-                    id++;
+                    cells[cellIndex] = cell;
+                    cellIndex++;
                 }
             }
         }
