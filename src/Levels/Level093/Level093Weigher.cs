@@ -58,16 +58,16 @@ namespace Game.Levels.Level093
 
         private void UpdateAngle()
         {
-            var weight = _weightLeft - _weightRight;
+            var imbalance = _weightLeft - _weightRight;
 
             // Each unit of imbalance tilts the beam 1.5 degrees: empty pan gives 0 - 12 = -12, so
             // -18 degrees.
-            _angle = weight * 1.5f;
+            _angle = imbalance * 1.5f;
             _angleTranslateTimer = 0;
 
             // Exact float equality; figure weights must sum to exactly 12 for completion. Once
             // set, completed is never cleared.
-            if (weight == 0) {
+            if (imbalance == 0) {
                 completed = true;
             }
 
@@ -121,10 +121,10 @@ namespace Game.Levels.Level093
         {
             // Removes the most recently placed figure, freeing the highest occupied slot.
             if (!completed && _figures.Count > 0) {
-                var num = _figures.Count - 1;
-                var figure = _figures[num];
+                var lastIndex = _figures.Count - 1;
+                var figure = _figures[lastIndex];
                 
-                _figures.RemoveAt(num);
+                _figures.RemoveAt(lastIndex);
                 
                 figuresController.PushFigure(figure);
                 

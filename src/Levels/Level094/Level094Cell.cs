@@ -33,30 +33,30 @@ namespace Game.Levels.Level094
             sides = new bool[4];
 
             // Open sides come from the sprite name; an unknown name leaves all four sides closed.
-            var name = _viewTransform.gameObject.GetComponent<SpriteRenderer>().sprite.name;
+            var spriteName = _viewTransform.gameObject.GetComponent<SpriteRenderer>().sprite.name;
 
-            if (name.Equals("Wire00"))
+            if (spriteName.Equals("Wire00"))
             {
                 sides[TOP] = true;
                 sides[RIGHT] = true;
                 sides[BOTTOM] = true;
                 sides[LEFT] = true;
             }
-            else if (name.Equals("Wire01"))
+            else if (spriteName.Equals("Wire01"))
             {
                 sides[TOP] = true;
                 sides[RIGHT] = true;
                 sides[BOTTOM] = false;
                 sides[LEFT] = false;
             }
-            else if (name.Equals("Wire02"))
+            else if (spriteName.Equals("Wire02"))
             {
                 sides[TOP] = true;
                 sides[RIGHT] = false;
                 sides[BOTTOM] = true;
                 sides[LEFT] = true;
             }
-            else if (name.Equals("Wire03"))
+            else if (spriteName.Equals("Wire03"))
             {
                 sides[TOP] = true;
                 sides[RIGHT] = false;
@@ -84,12 +84,12 @@ namespace Game.Levels.Level094
 
             // Shifts openings one step: what was on the right is now on top, matching the sprite
             // turn.
-            var tempSide = sides[0];
+            var topSide = sides[TOP];
 
             sides[TOP] = sides[RIGHT];
             sides[RIGHT] = sides[BOTTOM];
             sides[BOTTOM] = sides[LEFT];
-            sides[LEFT] = tempSide;
+            sides[LEFT] = topSide;
 
             // The puzzle is checked and input unlocked only after the turn finishes, so a tile
             // cannot be rotated again mid-animation.
