@@ -66,20 +66,20 @@ namespace Game.Levels.Level095
             }
 
             for (var i = 0; i < _linksCache.Count; i++) {
-                var currentPoint = _linksCache[i].pointLeft;
+                var targetPoint = _linksCache[i].pointLeft;
 
                 if (_linksCache[i].pointLeft.Equals(_currentBallPoint)) {
-                    currentPoint = _linksCache[i].pointRight;
+                    targetPoint = _linksCache[i].pointRight;
                 }
 
-                var barAngleDirection = (Vector2)(currentPoint.position - _currentBallPoint.position);
+                var barAngleDirection = (Vector2)(targetPoint.position - _currentBallPoint.position);
                 var barAngle = Mathf.Atan2(barAngleDirection.y, barAngleDirection.x) * Mathf.Rad2Deg;
 
                 // The first link within 45 degrees of the swipe wins, so link order decides ties.
                 if (CompareAngles(angle, barAngle)) {
                     // Travel time is half the distance: 4 units takes 2 seconds.
-                    var time = Vector2.Distance(_currentBallPoint.position, currentPoint.position) * 0.5f;
-                    _currentBallPoint = currentPoint;
+                    var time = Vector2.Distance(_currentBallPoint.position, targetPoint.position) * 0.5f;
+                    _currentBallPoint = targetPoint;
                     // Reparenting lets the ball move with the hub when it rests on a rotating
                     // point.
                     ball.SetParent(_currentBallPoint.parent);
@@ -114,9 +114,9 @@ namespace Game.Levels.Level095
         public bool CompareAngles(float angleLeft, float angleRight)
         {
             // DeltaAngle handles wraparound, so 170 and -170 are 20 degrees apart and match.
-            var angle = Mathf.Abs(Mathf.DeltaAngle(angleLeft, angleRight));
+            var difference = Mathf.Abs(Mathf.DeltaAngle(angleLeft, angleRight));
 
-            if (angle <= 45.0f) {
+            if (difference <= 45.0f) {
                 return true;
             }
 
