@@ -75,22 +75,21 @@ public class Level091Element :
 
     private void MoveToCell(int x, int y)
     {
-        // This local hides the field named cell. The field is written through this.cell.
-        Level091Cell cell = controller.GetCellByPosition(x, y);
+        Level091Cell targetCell = controller.GetCellByPosition(x, y);
 
-        if (cell != null && cell.element == null && !cell.locked)
+        if (targetCell != null && targetCell.element == null && !targetCell.locked)
         {
             Game.Managers.AudioManager.Instance.PlaySound("Tick");
 
             // Each connected element moves into the cell its predecessor left, so the chain
             // follows in order.
-            Level091Cell tempCell1 = null;
-            Level091Cell tempCell2 = this.cell;
+            Level091Cell followerCell = null;
+            Level091Cell vacatedCell = this.cell;
             for (int i = 0; i < connectedElements.Length; i++)
             {
-                tempCell1 = connectedElements[i].cell;
-                connectedElements[i].SetCell(tempCell2);
-                tempCell2 = tempCell1;
+                followerCell = connectedElements[i].cell;
+                connectedElements[i].SetCell(vacatedCell);
+                vacatedCell = followerCell;
             }
 
             // When a follower now holds the old cell, the field is cleared first so that SetCell
@@ -99,7 +98,7 @@ public class Level091Element :
             {
                 this.cell = null;
             }
-            SetCell(cell);
+            SetCell(targetCell);
 
             controller.CheckPuzzle();
         }
