@@ -26,8 +26,8 @@ namespace Game.Levels.Level075
 			for (int i = 0; i < 15; i++)
 			{
 				// Parented beside the source so the gears share its space.
-				var instObj = Instantiate(gearPrefab, transform.parent);
-				PushGear(instObj.GetComponent<Level075Gear>(), true);
+				var gearObject = Instantiate(gearPrefab, transform.parent);
+				PushGear(gearObject.GetComponent<Level075Gear>(), true);
 			}
 		}
 
