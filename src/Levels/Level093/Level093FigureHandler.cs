@@ -14,9 +14,7 @@ namespace Game.Levels.Level093
         {
             // Ignores clicks when the pool is empty or the scale is already balanced.
             if (controller.HasFigure() && !weigher.completed) {
-                var figure = controller.GetFigure(type);
-                
-                weigher.PlaceFigure(figure);
+                weigher.PlaceFigure(controller.GetFigure(type));
             }
         }
     }
